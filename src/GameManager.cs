@@ -19,7 +19,7 @@ public class GameManager : MonoBehaviour
     public OrderManager orderManager;
     public UiManager uiManager;
     public LevelManager levelManager;
-    public CoinsAnimationManager coinsAnimationManager;
+    public CoinsAnimationManagerFF coinsAnimationManager;
     public PowerUpManager powerUpManager;
     public Totorial totrial;
     public UnlockThingsManager unlockThingManager;
