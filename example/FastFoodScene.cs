@@ -105,6 +105,8 @@ public static partial class FastFoodScene
 			Img("Drink", bubble);
 			Img("Fries", bubble);
 			bubble.SetActive(false);
+			var eyes = Img("Eyes", order, "Eyes").gameObject;   // the customer blinks
+			Add<EyesMovement>(eyes).dumy = eyes;
 			var animator = Add<Animator>(order);
 			animator.AddBoolClip("Open", true, NewClip("Order Open", 0.5f, ("showOrder", 0.5f)));
 			animator.AddBoolClip("Close", true, NewClip("Order Close", 0.5f, ("orderHasBeenTerminated", 0.5f)));

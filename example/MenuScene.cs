@@ -31,7 +31,7 @@ public static class MenuScene
 
 		// The store: its container is shown on open, the panel pops up and down by its clips.
 		var storePanel = Obj("Store Panel", canvas, active: false);
-		var store = Img("Store", storePanel).gameObject;
+		var store = Img("Store Dialogue", storePanel).gameObject;
 		Anim(store, "store pop up", "store pop down");
 		Btn("Close Store", store, menu.clickOnCrossbutton);
 

@@ -222,6 +222,7 @@ public class GameOver : MonoBehaviour {
     }
     public void clickOnHomeButton()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(0);
     }
     IEnumerator playSound(float time)

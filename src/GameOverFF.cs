@@ -329,6 +329,10 @@ public class GameOverFF : MonoBehaviour {
     {
         ConsoliAds.onRewardedVideoAdCompletedEvent += RewardAfterVideo;
     }
+    void OnDisable()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardAfterVideo;
+    }
 
     /// <summary>
     /// Adds twice the level's coins to the stored total. For example, 30 level coins adds 60.

@@ -13,9 +13,4 @@ public class GuideController : MonoBehaviour
     {
         Instance = this;
     }
-
-    void Update()
-    {
-
-    }
 }

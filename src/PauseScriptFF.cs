@@ -61,6 +61,7 @@ public class PauseScriptFF : MonoBehaviour {
 	
 	public void resumeButtonClicked(){
 		Debug.Log ("resume");
+		CancelInvoke ("Wait");
 		// Time resumes before the pop-down animation so it can run.
 		Time.timeScale = 1f;
 		pauseDialogue.transform.parent.gameObject.SetActive(false);

@@ -80,27 +80,16 @@ public static class LeanTween
     internal static void Clear() => tweens.Clear();
 }
 
-/// <summary>Transition component (visual only here): playForward/playReverse record the direction.</summary>
-public class TransitionMove : MonoBehaviour
+/// <summary>Transition components (visual only here): playForward/playReverse record and print the direction.</summary>
+public abstract class Transition : MonoBehaviour
 {
     public string played = "";
-    public void playForward() => played = "forward";
-    public void playReverse() => played = "reverse";
+    public void playForward() { played = "forward"; Player.Print("transition: " + name + " " + GetType().Name + " forward"); }
+    public void playReverse() { played = "reverse"; Player.Print("transition: " + name + " " + GetType().Name + " reverse"); }
 }
-/// <summary>Transition component (visual only here): enabled switches its pulse on and off.</summary>
-public class TransitionScale : MonoBehaviour
-{
-    public string played = "";
-    public void playForward() => played = "forward";
-    public void playReverse() => played = "reverse";
-}
-/// <summary>Transition component (visual only here): enabled switches its fade on and off.</summary>
-public class TransitionAlpha : MonoBehaviour
-{
-    public string played = "";
-    public void playForward() => played = "forward";
-    public void playReverse() => played = "reverse";
-}
+public class TransitionMove : Transition { }
+public class TransitionScale : Transition { }
+public class TransitionAlpha : Transition { }
 
 namespace KidozSDK
 {

@@ -356,7 +356,7 @@ namespace UnityEngine
         {
             foreach (var g in AllObjects().ToList())
                 foreach (var b in g.comps.OfType<Behaviour>().ToList())
-                    if (b.live) { b.live = false; Call(b, "OnDisable"); }
+                { if (b.live) { b.live = false; Call(b, "OnDisable"); } if (b.awoken) Call(b, "OnDestroy"); }
             foreach (var g in AllObjects().ToList()) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); later.Clear(); endOfFrame.Clear();
             pendingLoad = null;
@@ -536,13 +536,13 @@ namespace UnityEngine
             {
                 foreach (var x in Subtree(g).ToList())
                     foreach (var b in x.comps.OfType<Behaviour>().ToList())
-                        if (b.live) { b.live = false; b.LiveChanged(false); Call(b, "OnDisable"); }
+                    { if (b.live) { b.live = false; b.LiveChanged(false); Call(b, "OnDisable"); } if (b.awoken) Call(b, "OnDestroy"); }
                 foreach (var x in Subtree(g).ToList()) { x.destroyed = true; foreach (var c in x.comps) c.destroyed = true; }
                 if (g.rt.parentT == null) roots.Remove(g); else g.rt.parentT.children.Remove(g.rt);
             }
             else if (o is Component c && !(o is Transform))
             {
-                if (c is Behaviour b && b.live) { b.live = false; b.LiveChanged(false); Call(b, "OnDisable"); }
+                if (c is Behaviour b) { if (b.live) { b.live = false; b.LiveChanged(false); Call(b, "OnDisable"); } if (b.awoken) Call(b, "OnDestroy"); }
                 c.destroyed = true;
                 c.go?.comps.Remove(c);
             }

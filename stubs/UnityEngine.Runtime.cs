@@ -255,6 +255,7 @@ namespace UnityEngine
             if (!live) return false;
             if (Playback.IsPlaying(this, st.name)) return true;   // already playing: not rewound
             Playback.Start(this, st.clip, st);
+            Player.Print("animation: " + this.name + " plays " + st.name);
             return true;
         }
         public void Stop() => Playback.StopAll(this);
