@@ -63,17 +63,14 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 				{
 					cloneObject.GetComponent<ItemDragFF>().positionObject = positionObject;
 				}
-				//Set parent of anything you want. A useful method to highlights it above all and avoid any par/child HIERARCHY issues
-				if (parent != null)
-				{
-					cloneObject.transform.SetParent(parent.transform);
-				}
-				else
-				{
-					cloneObject.transform.SetParent(transform.parent);
-				}
-				cloneObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+				cloneObject.transform.SetParent(transform.parent);
 			}
+			//Set parent of anything you want. A useful method to highlights it above all and avoid any par/child HIERARCHY issues
+			if (parent != null)
+			{
+				cloneObject.transform.SetParent(parent.transform);
+			}
+			cloneObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		}
 	}
 	public void OnEndDrag(PointerEventData eventData)

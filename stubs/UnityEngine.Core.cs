@@ -534,6 +534,7 @@ namespace UnityEngine
             if (o.destroyed) return;
             if (o is GameObject g)
             {
+                Physics2D.Leave(Subtree(g).ToList());
                 foreach (var x in Subtree(g).ToList())
                     foreach (var b in x.comps.OfType<Behaviour>().ToList())
                     { if (b.live) { b.live = false; b.LiveChanged(false); Call(b, "OnDisable"); } if (b.awoken) Call(b, "OnDestroy"); }

@@ -342,6 +342,15 @@ namespace UnityEngine
                 Send(a, b, msg); Send(b, a, msg);
             }
         }
+        /// <summary>A destroyed object's contacts end while its components can still be read.</summary>
+        internal static void Leave(ICollection<GameObject> going)
+        {
+            foreach (var (a, b) in contacts.Where(p => going.Contains(p.a.go) || going.Contains(p.b.go)).ToList())
+            {
+                contacts.Remove((a, b));
+                Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D");
+            }
+        }
         static void Send(Collider2D to, Collider2D other, string msg)
         {
             if (to.go == null || to.go.destroyed) return;

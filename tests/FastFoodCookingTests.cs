@@ -23,7 +23,7 @@ public class FastFoodCookingTests : GameTest
 		("Cheese Place Purchased Unlocked", 1), ("Ketchup Place Purchased Unlocked", 1), ("TComplete", 1),
 	};
 
-	string Sprite(string path) => Find(path).GetComponent<Image>().sprite.name;
+	string Sprite(string path) => (Find(path) ?? throw new System.Exception(string.Join("\n", Output.Where(l => !l.StartsWith("audio") && !l.StartsWith("transition")).TakeLast(60)) + string.Join("\n", Run("show Kitchen")))).GetComponent<Image>().sprite.name;
 
 	[Fact]
 	public void Burger_plate_bun_patty_then_up_to_three_toppings_and_a_left_patty_burns()
@@ -115,14 +115,15 @@ public class FastFoodCookingTests : GameTest
 	{
 		StartGame();
 		PlayerPrefs.SetInt("Glass 1 Place Purchased Unlocked", 1);
-		Run("click Play", "wait 1.5");                                   // the kitchen scene is loaded
+		Run("click Play", "wait 1.1");                                   // the kitchen scene loads at 1 s
 		var glass = Find("Glass 1").GetComponent<ItemDragFF>();
 		Assert.False(glass.isMoveable);
+		Assert.Equal(0f, Find("Drink Machine 1/Fill").GetComponent<Image>().fillAmount);
 		Assert.True(Find("Drink Machine 1").activeSelf);
 		Assert.False(Find("Drink Machine 2").activeSelf);                 // Glass 2 is still locked
-		Run($"wait {Constants.glassFillingTime - 1.5f - 0.3f}");
+		Run($"wait {Constants.glassFillingTime - 0.5f}");
 		Assert.False(glass.isMoveable);
-		Run("wait 0.6");
+		Run("wait 0.7");
 		Assert.True(glass.isMoveable);
 		Assert.Equal(1f, Find("Drink Machine 1/Fill").GetComponent<Image>().fillAmount, 3);
 

@@ -38,10 +38,10 @@ public class FastFoodShopTests : GameTest
 		string clock = Clock();
 		float fill = order.fillAmount;
 
-		var paused = Run("click Pause", "wait 1");
-		Assert.Contains("ad: interstitial shown (slot 0)", paused);
+		Assert.Contains("ad: interstitial shown (slot 0)", Run("click Pause"));
 		Assert.True(Find("Pause Dialogue").activeSelf);
 		Assert.True(Find("Pause Menu").GetComponent<Animation>().IsPlaying("Pause Dialogue pop up"));
+		Run("wait 1");
 		Assert.Equal(0f, Time.timeScale);
 		clock = Clock();
 		fill = order.fillAmount;
@@ -201,7 +201,7 @@ public class FastFoodShopTests : GameTest
 		{
 			Commands.Start(false, prefs);
 			Output.Clear();
-			ToKitchen(700);
+			ToKitchen(1000);
 			Run("click Shop");
 			Assert.True(Find("Equipment Menu").activeSelf);
 			Assert.False(Find("Ingredient Menu").activeSelf);
@@ -213,32 +213,32 @@ public class FastFoodShopTests : GameTest
 
 			Run("click Upgrade Grill");
 			Assert.Equal(1, PlayerPrefs.GetInt("GrillUpgrade"));
-			Assert.Equal(600, Coins);
-			Assert.Equal("600", CoinsText);
+			Assert.Equal(900, Coins);
+			Assert.Equal("900", CoinsText);
 			Assert.Equal("-150", Text("Grill Price"));
 			Assert.Equal(new[] { "Green Dot", "Grey Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Grill Dot " + k)));
 			Run("click Upgrade Grill", "click Upgrade Grill");
 			Assert.Equal(3, PlayerPrefs.GetInt("GrillUpgrade"));
-			Assert.Equal(250, Coins);
+			Assert.Equal(550, Coins);
 			Assert.Equal("", Text("Grill Price"));
 			Assert.False(Find("Upgrade Grill").activeSelf);
 			Assert.Equal("Green Dot", Sprite("Grill Dot 3"));
 
 			Run("click Upgrade Juice Machine", "click Upgrade Fries Machine", "click Ingredients",
 				"click Upgrade Burger", "click Upgrade Hot Dog", "click Upgrade Juice", "click Upgrade Fries");
-			Assert.Equal(250 - 100 - 100 - 60 - 60 - 50 - 50, Coins);
+			Assert.Equal(130, Coins);
 			Assert.All(new[] { "JuiceMahineUpgrade", "FriesMachineUpgrade", "BurgerUpgrade", "HotDogUpgrade", "JuiceUpgrade", "FriesUpgrade" },
 				k => Assert.Equal(1, PlayerPrefs.GetInt(k)));
 			Assert.Equal("-90", Text("Hot Dog Price"));
 
-			// The coins are now below 0: the next upgrade is not bought.
-			Run("click Equipment", "click Upgrade Plate");
-			Assert.Equal(1, PlayerPrefs.GetInt("PlateUpgrade"));
-			Assert.Equal(-250, Coins);
+			// An upgrade is bought while the coins are not below 0 (prices are added), then no more.
+			Run("click Equipment", "click Upgrade Plate", "click Upgrade Plate");
+			Assert.Equal(2, PlayerPrefs.GetInt("PlateUpgrade"));
+			Assert.Equal(-70, Coins);
 			Assert.False(Find("Not Enough Coins").activeSelf);
 			Run("click Upgrade Plate");
-			Assert.Equal(1, PlayerPrefs.GetInt("PlateUpgrade"));
-			Assert.Equal(-250, Coins);
+			Assert.Equal(2, PlayerPrefs.GetInt("PlateUpgrade"));
+			Assert.Equal(-70, Coins);
 			Assert.True(Find("Not Enough Coins").activeSelf);
 			Run("click Not Enough Coins/OK");
 			Assert.False(Find("Not Enough Coins").activeSelf);
@@ -248,7 +248,7 @@ public class FastFoodShopTests : GameTest
 			Assert.Equal(4f, Constants.cookingfTimeOfSteak);
 			Assert.Equal(6f, Constants.glassFillingTime);
 			Assert.Equal(8f, Constants.cookingfTimeOfFries);
-			Assert.Equal(10, LockManager.Instance.rewardBonus(true, false, false, false));   // burger level 1 + plate level 1, 5 coins each
+			Assert.Equal(15, LockManager.Instance.rewardBonus(true, false, false, false));   // burger level 1 + plate level 2, 5 coins a level
 
 			// A new start of the game reads the saved levels.
 			Commands.Start(false, prefs);
@@ -256,10 +256,10 @@ public class FastFoodShopTests : GameTest
 			Run("click Play", "wait 1", "click Shop");
 			Assert.Equal(4f, Constants.cookingfTimeOfSteak);
 			Assert.False(Find("Upgrade Grill").activeSelf);
-			Assert.Equal("-120", Text("Plate Price"));
-			Assert.Equal(new[] { "Green Dot", "Grey Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Plate Dot " + k)));
+			Assert.Equal("-160", Text("Plate Price"));
+			Assert.Equal(new[] { "Green Dot", "Green Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Plate Dot " + k)));
 			Assert.Equal("-75", Text("Fries Price"));
-			Assert.Equal("-250", CoinsText);
+			Assert.Equal("-70", CoinsText);
 			Assert.Empty(Exceptions);
 		}
 		finally

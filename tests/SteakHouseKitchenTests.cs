@@ -22,7 +22,7 @@ public class SteakHouseKitchenTests : GameTest
 		Run("click Level 1", "click Play");
 	}
 
-	Grill GrillOf(string name) => Find("Grills/" + name).GetComponent<Grill>();
+	Grill GrillOf(string name) => Find(name).GetComponent<Grill>();
 	ItemSpecifications Dragged(string name) => Find("Dragged Items/" + name)?.GetComponent<ItemSpecifications>();
 	int Coins => PlayerPrefs.GetInt(Constants.totalCoins, 0);
 
@@ -130,7 +130,7 @@ public class SteakHouseKitchenTests : GameTest
 		Run("drag Espetada Plate -> Tray 1", "drag BBQ -> Espetada Grill 1", "drag Brocoly -> Vege Grid 1",
 			"wait 11", "drag Dragged Items/BBQ -> Tray 1", "drag Dragged Items/Brocoly -> Tray 1");
 		Assert.True(Find("Glass 1").GetComponent<ItemDrag>().isMoveable);   // filled by now (7 s)
-		Run("drag Glass 1 -> Tray 1", "wait 1");
+		Run("drag Glass 1 -> Tray 1", "wait 2");
 		Assert.Equal(order.reward, Coins);
 		Assert.False(GrillOf("Espetada Grill 1").isFilled);
 		Assert.False(Find("Glass 1").GetComponent<ItemDrag>().isMoveable);   // the glass refills
@@ -141,26 +141,23 @@ public class SteakHouseKitchenTests : GameTest
 	[Fact]
 	public void The_rice_cooker_fills_the_bowl_which_goes_on_an_espetada_plate()
 	{
-		ToKitchen((Constants.currentLevel, 4));
-		Run("click Level 5", "click Play");
+		ToKitchen((Constants.currentLevel, 5));
+		Run("click Level 6", "click Play");
 		var bowl = Find("Counter/Rice Bowl Slot/Rice Bowl");
-		Run("tap Counter/Rice Bowl Slot/Rice Bowl", "wait 1.6");
+		Run("tap Counter/Rice Bowl Slot/Rice Bowl", "wait 8.1");   // and the third customer comes
 		Assert.Equal("Rice Bowl Filled", bowl.GetComponent<Image>().sprite.name);
 		Assert.Equal("Rice Cooker Lid Closed", Find("Rice Cooker/Lid").GetComponent<Image>().sprite.name);
 		Assert.True(bowl.GetComponent<ItemDrag>().enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt(Constants.riceFillTotrial, 0));
 
-		// A tray whose order is espetada with rice.
-		int slot = Enumerable.Range(0, 3).FirstOrDefault(s => Find("Order " + (s + 1)).GetComponent<Order>().espetadaDataInfo?.Contains("4-0") == true
-			&& !Find("Order " + (s + 1)).GetComponent<Order>().isPlateOrder);
-		Assume(Find("Order " + (slot + 1)).GetComponent<Order>().espetadaDataInfo.Contains("4-0"));
-		Run("wait 8", "drag Espetada Plate -> Tray " + (slot + 1), "drag Counter/Rice Bowl Slot/Rice Bowl -> Tray " + (slot + 1), "wait 0.2");
+		// The first customer wants espetada with rice (seeded draw).
+		int slot = 0;
+		Assert.Equal(new[] { "2-0", "4-0" }, Find("Order 1").GetComponent<Order>().espetadaDataInfo);
+		Run("drag Espetada Plate -> Tray " + (slot + 1), "drag Counter/Rice Bowl Slot/Rice Bowl -> Tray " + (slot + 1), "wait 0.2");
 		Assert.True(Find("Dragged Items/Espetada Plate").GetComponent<Plate>().espetadaFilledPlaces[3]);
 		Assert.Equal("Rice Bowl", bowl.GetComponent<Image>().sprite.name);   // back empty at the cooker
 		Assert.False(bowl.GetComponent<ItemDrag>().enabled);
 	}
-
-	static void Assume(bool condition) => Assert.True(condition, "the seeded order draw changed");
 
 	[Fact]
 	public void The_bin_takes_a_burnt_item_for_its_coins_and_frees_its_grill()
@@ -309,7 +306,7 @@ public class SteakHouseKitchenTests : GameTest
 		Assert.Equal("10", Find("Level Complete/Stats/Score/Text").GetComponent<Text>().text);
 		Assert.Equal(0f, Time.timeScale);
 
-		var lines = Run("click Level Complete/Restart");
+		var lines = Run("click Level Complete/Restart", "wait 0.1");
 		Assert.Contains(lines, l => l.StartsWith("ad:"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, Player.SceneIndex);

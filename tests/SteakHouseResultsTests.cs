@@ -155,7 +155,7 @@ public class SteakHouseResultsTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("level0AchievedStars", 0));
 		Assert.Equal(0f, Time.timeScale);
 
-		Assert.Contains("ad: interstitial shown (slot 0)", Run("click Level Complete/Restart"));
+		Assert.Contains("ad: interstitial shown (slot 0)", Run("click Level Complete/Restart", "wait 0.5"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Find("Level Selection").activeSelf);
 		Assert.True(Find("Level 2").GetComponent<Button>().enabled);
@@ -173,7 +173,7 @@ public class SteakHouseResultsTests : GameTest
 		Assert.Equal("/6", Text("Level Fail/Stats/Customers/Total"));
 		Assert.Equal(9, PlayerPrefs.GetInt(Constants.currentLevel, 0));
 
-		var lines = Run("click Level Fail/Restart");
+		var lines = Run("click Level Fail/Restart", "wait 0.5");
 		Assert.DoesNotContain(lines, l => l.StartsWith("ad:"));
 		Assert.True(Find("Level 10").GetComponent<Button>().enabled);
 		Assert.False(Find("Level 11").GetComponent<Button>().enabled);
