@@ -23,7 +23,7 @@ public class FastFoodCookingTests : GameTest
 		("Cheese Place Purchased Unlocked", 1), ("Ketchup Place Purchased Unlocked", 1), ("TComplete", 1),
 	};
 
-	string Sprite(string path) => (Find(path) ?? throw new System.Exception(string.Join("\n", Output.Where(l => !l.StartsWith("audio") && !l.StartsWith("transition")).TakeLast(60)) + string.Join("\n", Run("show Kitchen")))).GetComponent<Image>().sprite.name;
+	string Sprite(string path) => Find(path).GetComponent<Image>().sprite.name;
 
 	[Fact]
 	public void Burger_plate_bun_patty_then_up_to_three_toppings_and_a_left_patty_burns()
@@ -87,6 +87,7 @@ public class FastFoodCookingTests : GameTest
 		Assert.Equal("Sausage In Bun", Sprite("Plates/Hot Dog Slot 1/Sausage"));
 		Assert.Equal("Ketchup On Hot Dog", Sprite("Plates/Hot Dog Slot 1/Ketchup(Clone)"));
 		Assert.Equal(0, Find("Dragged Items").transform.childCount);          // the bottle copy is gone
+		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
