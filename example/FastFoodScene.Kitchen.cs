@@ -121,7 +121,7 @@ public static partial class FastFoodScene
 			var places = new GameObject[parts];
 			for (int k = 0; k < parts; k++)
 			{
-				places[k] = Obj((burger ? "Burger Part " : "Hot Dog Part ") + (k + 1), slot);
+				places[k] = Obj((burger ? "Burger Place " : "Hot Dog Place ") + (k + 1), slot);
 				KitchenAt(places[k], x, y + 8f * k);
 			}
 			placement.plateManagerFF = plateManager;
