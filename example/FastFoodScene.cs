@@ -202,7 +202,9 @@ public static partial class FastFoodScene
 			Img("Coin Icon", coinsLine, "Coin");
 			Txt("Coins Text", coinsLine, "0");
 			var info = Obj("Info", dialogue);
-			Txt("Time", info);
+			var time = Obj("Time", info);
+			Txt("Minutes Text", time, "0");
+			Txt("Seconds Text", time, ":00");
 			var served = Obj("Served", info);
 			Txt("Served Text", served, "0");
 			Txt("Total Text", served, "/0");

@@ -47,10 +47,12 @@ public class GameOverFF : MonoBehaviour {
 	//callled when level completes
     public void levelComplete(int[] levelInfo)
     {
-        // levelInfo needs at least five entries: [0] total customers, [1] served, [4] stars.
+        // levelInfo needs five entries: [0] total customers, [1] served, [2] minutes, [3] seconds, [4] stars.
         achievedStars = levelInfo[4];
         serveCustomers = levelInfo[1];
         totalCustomers = levelInfo[0];
+        minutes = levelInfo[2];
+        seconds = levelInfo[3];
         if (isSoundOn)
         {
             sourceToPlaySound.PlayOneShot(levelCompleteSound);
@@ -99,6 +101,8 @@ public class GameOverFF : MonoBehaviour {
         achievedStars = levelInfo[4];
         serveCustomers = levelInfo[1];
         totalCustomers = levelInfo[0];
+        minutes = levelInfo[2];
+        seconds = levelInfo[3];
         levelAnimation = GetComponent<Animation>();
         animText = levelAnimation["Level Fail pop up"].name;
         transform.parent.gameObject.SetActive(true);
@@ -154,6 +158,8 @@ public class GameOverFF : MonoBehaviour {
 
     public void showTime()
     {
+        transform.GetChild(4).GetChild(0).GetChild(0).GetComponent<Text>().text = minutes.ToString();
+        transform.GetChild(4).GetChild(0).GetChild(1).GetComponent<Text>().text = ":" + seconds.ToString("00");
     }
 
     /// <summary>
@@ -301,6 +307,7 @@ public class GameOverFF : MonoBehaviour {
 
     public void clickOnHomeButton()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(0);
     }
 

@@ -160,7 +160,7 @@ public class FastFoodShopTests : GameTest
 		Assert.True(Find("Ketchup Place/Ketchup").GetComponent<ItemDragFF>().enabled);
 		Assert.Null(Find("Ketchup Place/Lock").GetComponent<Image>());
 		Assert.Equal(8, Hub.randomNumberForSelectOrder);
-		Assert.Empty(Run("tap Ketchup Place").Where(l => l.Contains("Pop Up")));   // bought: no dialogue any more
+		Assert.DoesNotContain(Run("tap Ketchup Place"), l => l.Contains("Pop Up"));   // bought: no dialogue any more
 
 		Run("tap Glass 1 Place", "click Purchase Dialogue/OK");
 		Assert.Equal(10, Coins);

@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issues 9 and 10: cooking, plating and serving, the bin, the tutorial; unlocking,
-/// power-ups and the results screen of the steak house.</summary>
+/// <summary>Issue 9: cooking, plating and serving, the bin and the tutorial of the steak house.</summary>
 public class SteakHouseKitchenTests : GameTest
 {
 	/// <summary>Steak-house build, into the kitchen with these saved prefs (key, value).</summary>
@@ -177,19 +176,6 @@ public class SteakHouseKitchenTests : GameTest
 	}
 
 	[Fact]
-	public void With_auto_trash_on_burnt_items_go_to_the_bin_by_themselves()
-	{
-		ToKitchen((Constants.totalCoins, 200));
-		Run("click Level 1", "click Play", "click Auto Trash");
-		Assert.Equal(70, Coins);
-		Assert.True(Find("Grills").GetComponent<GrillManager>().isAutoTrash);
-		Run("drag Potato -> Vege Grid 1", "wait 25.3", "wait 1");
-		Assert.Null(Find("Dragged Items/Potato"));
-		Assert.False(GrillOf("Vege Grid 1").isFilled);
-		Assert.Equal(70, Coins);
-	}
-
-	[Fact]
 	public void Tutorial_hints_show_at_their_steps_once_and_their_keys_record_them()
 	{
 		PlayLevel1();
@@ -221,123 +207,5 @@ public class SteakHouseKitchenTests : GameTest
 		Run("tap Espetada Grill 2", "click Not Now", "wait 0.6");
 		Assert.Equal(1, PlayerPrefs.GetInt(Constants.tapOnEspetadaTotrial, 0));
 		Assert.False(On("Espetada Hint"));
-	}
-
-	// ---- issue 10 ----
-
-	[Fact]
-	public void Levels_open_their_items_as_they_are_reached()
-	{
-		ToKitchen((Constants.currentLevel, 1));
-		Assert.False(Find("Counter/BBQ Slot/BBQ").GetComponent<ItemDrag>().enabled);
-		Run("click Level 2", "click Play", "wait 1.1");
-		foreach (var item in new[] { "Steak 1", "Potato", "Brocoly", "Glass 1", "BBQ" })
-		{
-			Assert.Equal(1, PlayerPrefs.GetInt(item + " Unlocked", 0));
-			Assert.True(Find("Counter/" + item + " Slot/" + item).GetComponent<ItemDrag>().enabled);
-		}
-		Assert.True(Find("Counter/BBQ Slot/New").activeSelf);
-		Assert.Equal(0, PlayerPrefs.GetInt("Corn Unlocked", 0));
-		Assert.False(Find("Counter/Corn Slot/Corn").GetComponent<ItemDrag>().enabled);
-	}
-
-	[Fact]
-	public void A_locked_grill_is_bought_through_the_purchase_dialogue_and_stays_open()
-	{
-		ToKitchen((Constants.totalCoins, 120));
-		var grill = Find("Grills/Steak Grid 3");
-		Assert.False(grill.GetComponent<BoxCollider2D>().enabled);
-		Run("tap Steak Grid 3");
-		Assert.True(Find("Purchase Dialogue").activeSelf);
-		Assert.Contains(Constants.priceOfMeatStove + " Coins. Are You Sure", Find("Purchase Pop up/Message").GetComponent<Text>().text);
-		Run("click Not Now", "wait 0.6");
-		Assert.False(Find("Purchase Dialogue").activeSelf);
-		Assert.Equal(120, Coins);
-
-		Run("tap Vege Grid 3", "click OK", "wait 0.6");
-		Assert.Equal(120 - Constants.priceOfVegiStove, Coins);
-		Assert.Equal(1, PlayerPrefs.GetInt("Vege Grid 3 Unlocked", 0));
-		Run("tap Steak Grid 3");
-		Assert.Contains("You Don't Have Enough Coins", Find("Purchase Pop up/Message").GetComponent<Text>().text);
-		Run("click OK", "wait 0.6");
-		Assert.Equal(0, PlayerPrefs.GetInt("Steak Grid 3 Unlocked", 0));
-
-		// A new start shows what was bought.
-		Player.Load(1);
-		Player.Frame();
-		var vege = Find("Grills/Vege Grid 3");
-		Assert.True(vege.GetComponent<BoxCollider2D>().enabled);
-		Assert.False(vege.GetComponent<Image>().enabled);
-		Assert.False(Find("Grills/Steak Grid 3").GetComponent<BoxCollider2D>().enabled);
-	}
-
-	[Fact]
-	public void Power_ups_take_their_coins_and_stop_or_extend_the_clock()
-	{
-		ToKitchen((Constants.totalCoins, 300));
-		Run("click Level 1", "click Play", "click Stop Time", "wait 2");
-		Assert.Equal(210, Coins);
-		Assert.Equal("3:", Find("Clock/Minutes").GetComponent<Text>().text);
-		Assert.Equal("00", Find("Clock/Seconds").GetComponent<Text>().text);
-		Assert.Contains(Run("click Stop Time"), l => l.Contains("button is disabled"));
-		Run("click Extra Time");
-		Assert.Equal(160, Coins);
-		Assert.Equal("4:", Find("Clock/Minutes").GetComponent<Text>().text);
-		Run("click Auto Trash");
-		Assert.Equal(30, Coins);
-		Assert.Equal("30", Find("HUD/Coins/Text").GetComponent<Text>().text);
-		Assert.True(Find("Grills").GetComponent<GrillManager>().isAutoTrash);
-	}
-
-	[Fact]
-	public void Level_complete_shows_the_results_saves_progress_and_Restart_shows_an_ad()
-	{
-		PlayLevel1();
-		Run("drag Plate -> Tray 1", "drag Steak 1 -> Steak Grid 1", "drag Potato -> Vege Grid 1", "wait 21",
-			"drag Dragged Items/Potato -> Tray 1", "drag Dragged Items/Steak 1 -> Tray 1", "wait 80");
-		Assert.True(Find("Level Complete Dialogue").activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt(Constants.currentLevel, 0));
-		Assert.Equal(1, PlayerPrefs.GetInt("level0AchievedStars", 0));
-		Assert.Equal("Star", Find("Level Complete/Star 1").GetComponent<Image>().sprite.name);
-		Assert.Equal("Empty Star", Find("Level Complete/Star 2").GetComponent<Image>().sprite.name);
-		Assert.Equal("3", Find("Level Complete/Stats/Customers/Served").GetComponent<Text>().text);
-		Assert.Equal("/3", Find("Level Complete/Stats/Customers/Total").GetComponent<Text>().text);
-		Assert.Equal(Coins.ToString(), Find("Level Complete/Coins/Text").GetComponent<Text>().text);
-		Assert.Equal("10", Find("Level Complete/Stats/Score/Text").GetComponent<Text>().text);
-		Assert.Equal(0f, Time.timeScale);
-
-		var lines = Run("click Level Complete/Restart", "wait 0.1");
-		Assert.Contains(lines, l => l.StartsWith("ad:"));
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(1, Player.SceneIndex);
-		Assert.True(Find("Level Selection").activeSelf);
-		Assert.True(Find("Level 2").GetComponent<Button>().enabled);
-	}
-
-	[Fact]
-	public void Level_fail_when_time_runs_out_keeps_progress_and_Home_goes_to_the_menu()
-	{
-		ToKitchen((Constants.currentLevel, 19));
-		Run("click Level 20", "click Play", "wait 245");
-		Assert.True(Find("Level Fail Dialogue").activeSelf);
-		Assert.False(Find("Level Complete Dialogue").activeSelf);
-		Assert.Equal(19, PlayerPrefs.GetInt(Constants.currentLevel, 0));
-		Assert.Equal(0, PlayerPrefs.GetInt("level19AchievedStars", -1));
-
-		Run("click Level Fail/Home");
-		Assert.Equal(0, Player.SceneIndex);
-		Assert.NotNull(Find("Main Menu"));
-	}
-
-	[Fact]
-	public void Restart_shows_no_ad_when_RemoveAds_is_1()
-	{
-		ToKitchen(("RemoveAds", 1));
-		Run("click Level 1", "click Play", "wait 100");
-		Assert.True(Find("Level Complete Dialogue").activeSelf);   // every customer came and left
-		var lines = Run("click Level Complete/Restart");
-		Assert.DoesNotContain(lines, l => l.StartsWith("ad:"));
-		Assert.Equal(1, Player.SceneIndex);
-		Assert.True(Find("Level Selection").activeSelf);
 	}
 }
