@@ -156,6 +156,7 @@ public static partial class FastFoodScene
 			for (int s = 1; s <= 3; s++) Img("Star " + s, button.gameObject, "Star").enabled = false;
 			level = Add<LevelFF>(button.gameObject);
 			level.levelManagerFF = levelManager;
+			level.itemsForUnlock = new GameObject[0];
 			level.complete = new Sprite("Level Open");
 			level.totalCustomers = 3 + i / 3;
 			level.timeOfLevel = 2 + i / 10;

@@ -77,6 +77,18 @@ public class LevelFF : MonoBehaviour {
     //this level was for being unlock item
     public void unlockItem()
     {
+        for (int i = 0; i < itemsForUnlock.Length; i++)
+        {
+            UnlockThingsFF thing = itemsForUnlock[i].GetComponent<UnlockThingsFF>();
+            if (thing.plates)
+            {
+                thing.unlockPlates();
+            }
+            else
+            {
+                thing.unlockItem();
+            }
+        }
     }
 
     /// <summary>

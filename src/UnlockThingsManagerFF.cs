@@ -34,8 +34,8 @@ public class UnlockThingsManagerFF : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Bought items open again; items that the reached levels make available (each LevelFF's
-	/// itemsForUnlock, up to the current level) show their lock hint and can be tapped.
+	/// Bought items open again; items that played levels made available show their lock hint and
+	/// can be tapped.
 	/// </summary>
 	public void checkIfThingsAreUnlocked()
 	{
@@ -49,21 +49,7 @@ public class UnlockThingsManagerFF : MonoBehaviour
 			}
 		}
 
-		int currentLevel = ffGameManager.currentLevelForsetInfo;
-		GameObject[] levels = ffGameManager.levelManagerFF.levels;
-		for (int i = 0; i <= currentLevel && i < levels.Length; i++)
-		{
-			GameObject[] itemsForUnlock = levels[i].GetComponent<LevelFF>().itemsForUnlock;
-			if (itemsForUnlock == null)
-			{
-				continue;
-			}
-			for (int j = 0; j < itemsForUnlock.Length; j++)
-			{
-				makeAvailable(itemsForUnlock[j]);
-			}
-		}
-		// Available from an earlier session although no level lists it any more.
+		// Available from an earlier session: LevelFF.unlockItem saves " Available" when its level is played.
 		for (int i = 0; i < n; i++)
 		{
 			if (PlayerPrefs.GetInt(unlockThings[i].name + " Available", 0) == 1)

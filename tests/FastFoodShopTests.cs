@@ -138,11 +138,11 @@ public class FastFoodShopTests : GameTest
 	{
 		StartGame();
 		ToKitchen(110, currentLevel: 2);   // levels 2 and 3 make Ketchup and Glass 1 available
+		PlayLevel(3);
 		Run("wait 1.1");
 		Assert.True(Find("Ketchup Place/Hand").activeSelf);
 		Assert.True(Find("Glass 1 Place/New").activeSelf);
 		Assert.False(Find("Lettuce Place/Hand").activeSelf);
-		PlayLevel(3);
 		Assert.Equal(6, Hub.randomNumberForSelectOrder);
 
 		Run("tap Ketchup Place");
