@@ -84,8 +84,10 @@ public static class LeanTween
 public abstract class Transition : MonoBehaviour
 {
     public string played = "";
-    public void playForward() { played = "forward"; Player.Print("transition: " + name + " " + GetType().Name + " forward"); }
-    public void playReverse() { played = "reverse"; Player.Print("transition: " + name + " " + GetType().Name + " reverse"); }
+    public void playForward() => Play("forward");
+    public void playReverse() => Play("reverse");
+    // Played again the same way, a transition stays where it is: only a change is printed.
+    void Play(string way) { if (played != way) Player.Print("transition: " + name + " " + GetType().Name + " " + way); played = way; }
 }
 public class TransitionMove : Transition { }
 public class TransitionScale : Transition { }
