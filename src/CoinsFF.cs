@@ -59,9 +59,7 @@ public class CoinsFF : MonoBehaviour {
 		PlayerPrefs.SetInt ("LevelCoins", levelCoins);
 		PlayerPrefs.SetInt (Constants.totalCoinsFF, PlayerPrefs.GetInt (Constants.totalCoinsFF, 0) + coins);
 
-		if (coinsAnims != null && coinsAnims ["Coin Bar"] != null) {
-			coinsAnims.Play (coinsAnims ["Coin Bar"].name);
-		}
+		coinsAnims.Play ("Coin Bar");
 		showCoins ();
 	}
 

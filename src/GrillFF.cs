@@ -99,10 +99,7 @@ public class GrillFF : MonoBehaviour
 
 		itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().isBurned = true;
 
-		if (itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().burnImage != null)
-		{
-			itemOnGrillForCook.GetComponent<Image>().sprite = itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().burnImage;
-		}
+		itemOnGrillForCook.GetComponent<Image>().sprite = itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().burnImage;
 
 		playSound(burnSound);
 
@@ -122,19 +119,13 @@ public class GrillFF : MonoBehaviour
 			burnedItem.GetComponent<ItemDragFF>().isMoveable = false;
 
 			// Without its collider the item cannot arm the bin on its way in.
-			if (burnedItem.GetComponent<Collider2D>() != null)
-			{
-				Destroy(burnedItem.GetComponent<Collider2D>());
-			}
+			Destroy(burnedItem.GetComponent<Collider2D>());
 
 			freeGrill();
 
-			if (trash != null)
-			{
-				LeanTween.move(burnedItem, trash.transform.position, 0.3f);
+			LeanTween.move(burnedItem, trash.transform.position, 0.3f);
 
-				trash.GetComponent<Image>().sprite = trash.GetComponent<TrashFF>().trashLids[0];
-			}
+			trash.GetComponent<Image>().sprite = trash.GetComponent<TrashFF>().trashLids[0];
 
 			StartCoroutine(waitForAutoTrashItemDelete(0.5f, burnedItem));
 		}
@@ -164,7 +155,7 @@ public class GrillFF : MonoBehaviour
 
 	void playSound(AudioClip clip)
 	{
-		if (isSoundOn && grillSource != null && clip != null)
+		if (isSoundOn)
 		{
 			grillSource.PlayOneShot(clip, 1f);
 		}
@@ -203,9 +194,6 @@ public class GrillFF : MonoBehaviour
 
 		Destroy(burnedItem);
 
-		if (trash != null)
-		{
-			trash.GetComponent<Image>().sprite = trash.GetComponent<TrashFF>().trashLids[1];
-		}
+		trash.GetComponent<Image>().sprite = trash.GetComponent<TrashFF>().trashLids[1];
 	}
 }

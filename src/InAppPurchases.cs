@@ -44,10 +44,7 @@ public class InAppPurchases : MonoBehaviour
         if (productId == thousandCoinsProductId)
         {
             PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF, 0) + 1000);
-            if (CoinsFF.Instance != null)
-            {
-                CoinsFF.Instance.showCoins();
-            }
+            CoinsFF.Instance.showCoins();
         }
         else if (productId == removeAdsProductId)
         {

@@ -26,7 +26,7 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 	}
 	public void OnDrag(PointerEventData eventData)
 	{
-		if (isMoveable && isDragging && cloneObject != null && enabled)
+		if (isMoveable && isDragging)
 		{
 			Vector3 pos = Input.mousePosition; //mouse X,Y screen pos
 			pos.z = 100.0f; //units from the camera to the object
@@ -40,7 +40,7 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 	public void OnBeginDrag(PointerEventData eventData)
 	{
 		isDragging = false;
-		if (isMoveable && enabled)
+		if (isMoveable)
 		{
 			isDragging = true;
 			if (isDraggedItself(gameObject))
@@ -63,19 +63,15 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 				{
 					cloneObject.GetComponent<ItemDragFF>().positionObject = positionObject;
 				}
-				cloneObject.transform.SetParent(transform.parent);
 			}
 			//Set parent of anything you want. A useful method to highlights it above all and avoid any par/child HIERARCHY issues
-			if (parent != null)
-			{
-				cloneObject.transform.SetParent(parent.transform);
-			}
+			cloneObject.transform.SetParent(parent.transform);
 			cloneObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		}
 	}
 	public void OnEndDrag(PointerEventData eventData)
 	{
-		if (isMoveable && isDragging && cloneObject != null)
+		if (isMoveable && isDragging)
 		{
 			isDragging = false;
 			tableManagerFF.itemHasBeenDroped(cloneObject);
@@ -88,7 +84,7 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 	bool isDraggedItself(GameObject item)
 	{
 		ItemSpecificationsFF specifications = item.GetComponent<ItemSpecificationsFF>();
-		return specifications == null || specifications.isPatty || specifications.isSausage || specifications.isPlate;
+		return specifications.isPatty || specifications.isSausage || specifications.isPlate;
 	}
 	IEnumerator waitForDelete(float time)
 	{
@@ -120,10 +116,5 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 		cloneObject = trashedItem;
 		isMoveable = false;
 		StartCoroutine(waitForDelete(0.3f));
-	}
-	
-	// Update is called once per frame
-	void Update () {
-		
 	}
 }

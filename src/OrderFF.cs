@@ -92,10 +92,7 @@ public class OrderFF : MonoBehaviour
 
         // Upgraded ingredients and plates earn more; the bonus is worked out by LockManager from
         // the saved upgrade levels.
-        if (LockManager.Instance != null)
-        {
-            reward += LockManager.Instance.rewardBonus(burgerDataInfo.Count > 0, hotDogDataInfo.Count > 0, coldDrink != "", fries != "");
-        }
+        reward += LockManager.Instance.rewardBonus(burgerDataInfo.Count > 0, hotDogDataInfo.Count > 0, coldDrink != "", fries != "");
 
         if (isSoundOn)
         {

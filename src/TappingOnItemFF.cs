@@ -10,7 +10,7 @@ using UnityEngine.EventSystems;
 public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 
 	public FFGameManager ffGameManager;
-	public GameObject parent;                                                   //parent of the copies; none keeps the counter item's parent
+	public GameObject parent;                                                   //parent of the copies
 	public GameObject hint;                                                     //tutorial hint of this item, hidden for good after the first tap
 
 	void Start () {
@@ -18,23 +18,12 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
-		if (!enabled)
-		{
-			return;
-		}
 		// The hint goes before the copy is made, so a hint inside the item is not copied visible.
 		tappedOnItemTotorial();
 
 		GameObject cloneOfItem = Instantiate(gameObject, transform.position, Quaternion.identity);
 		cloneOfItem.name = transform.name;
-		if (parent != null)
-		{
-			cloneOfItem.transform.SetParent(parent.transform);
-		}
-		else
-		{
-			cloneOfItem.transform.SetParent(transform.parent);
-		}
+		cloneOfItem.transform.SetParent(parent.transform);
 		cloneOfItem.transform.localScale = new Vector3(1f, 1f, 1f);
 		// A placed bun, patty or sausage must not copy itself again when tapped. A plate copy keeps
 		// the script until PlatePlacementFF removes it.
@@ -70,7 +59,7 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 			{
 				PlayerPrefs.SetInt(Constants.tappedOnBurger, 1);
 				hideHint();
-				if (PlayerPrefs.GetInt(Constants.tappedOnPatty, 0) == 0 && ffGameManager.pattyHand != null)
+				if (PlayerPrefs.GetInt(Constants.tappedOnPatty, 0) == 0)
 				{
 					ffGameManager.pattyHand.SetActive(true);
 				}
@@ -79,7 +68,7 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 		else if (specifications.isHotDog)
 		{
 			hideHint();
-			if (PlayerPrefs.GetInt(Constants.tappedOnSausage, 0) == 0 && ffGameManager.sasuageHand != null)
+			if (PlayerPrefs.GetInt(Constants.tappedOnSausage, 0) == 0)
 			{
 				ffGameManager.sasuageHand.SetActive(true);
 			}
@@ -91,10 +80,7 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 				PlayerPrefs.SetInt(Constants.tappedOnPatty, 1);
 				hideHint();
 			}
-			if (ffGameManager.pattyHand != null)
-			{
-				ffGameManager.pattyHand.SetActive(false);
-			}
+			ffGameManager.pattyHand.SetActive(false);
 		}
 		else if (specifications.isSausage)
 		{
@@ -103,23 +89,12 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 				PlayerPrefs.SetInt(Constants.tappedOnSausage, 1);
 				hideHint();
 			}
-			if (ffGameManager.sasuageHand != null)
-			{
-				ffGameManager.sasuageHand.SetActive(false);
-			}
+			ffGameManager.sasuageHand.SetActive(false);
 		}
 	}
 
 	void hideHint()
 	{
-		if (hint != null)
-		{
-			hint.SetActive(false);
-		}
-	}
-
-	// Update is called once per frame
-	void Update () {
-
+		hint.SetActive(false);
 	}
 }

@@ -104,7 +104,7 @@ public class UiManager : MonoBehaviour {
 	/// A stored 120 plus an order worth 10 saves and shows 130.
 	/// </summary>
 	public void addScoreUM(int scoreOfOrder){
-		if (isSoundOn && addScoreSource != null) {
+		if (isSoundOn) {
 			addScoreSource.PlayOneShot (addScoreSound, 1f);
 		}
 		score = score + scoreOfOrder;
@@ -197,7 +197,7 @@ public class UiManager : MonoBehaviour {
 			}
 			timeLeft--;
 			showTime ();
-			if (isSoundOn && timeLeft < 4 && clockSource != null) {
+			if (isSoundOn && timeLeft < 4) {
 				clockSource.PlayOneShot (clockSound, 1f);
 			}
 			if (timeLeft <= 0) {

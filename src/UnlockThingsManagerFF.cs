@@ -118,7 +118,7 @@ public class UnlockThingsManagerFF : MonoBehaviour
 				numberOfOrders = ordersOfThing;
 			}
 		}
-		if (JsonDataHandler.orderDataFF != null && numberOfOrders > JsonDataHandler.orderDataFF["Orders List"].Count)
+		if (numberOfOrders > JsonDataHandler.orderDataFF["Orders List"].Count)
 		{
 			numberOfOrders = JsonDataHandler.orderDataFF["Orders List"].Count;
 		}
