@@ -8,6 +8,10 @@ using UnityEngine.UI;
 /// </summary>
 public static class Build
 {
+	public static Sprite Spr(string name) => new Sprite(name);
+	public static AudioClip Sound(string name) => Resources.Load<AudioClip>(name);
+	public static void At(GameObject go, float x, float y) => go.transform.position = new Vector3(x, y, 0f);
+
 	public static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)
 	{
 		var go = new GameObject(name);

@@ -42,7 +42,7 @@ public static partial class FastFoodScene
 
 		var unlockManager = Add<UnlockThingsManagerFF>(kitchen);
 		unlockManager.ffGameManager = gm;
-		unlockManager.popDownSound = KitchenSound("Pop Down");
+		unlockManager.popDownSound = Sound("Pop Down");
 		unlockManager.popDownSource = sound;
 		gm.unlockThingsManagerFF = unlockManager;
 		var lockables = new Dictionary<string, GameObject>();
@@ -60,19 +60,19 @@ public static partial class FastFoodScene
 			var pos = go.transform.position;
 			Img("Lock", go, "Lock");
 			var hand = Img("Hand", go, "Hand 1").gameObject;
-			KitchenAt(hand, pos.x + 40f, pos.y - 40f);
+			At(hand, pos.x + 40f, pos.y - 40f);
 			hand.SetActive(false);
 			var newText = Txt("New", go, "NEW").gameObject;
-			KitchenAt(newText, pos.x, pos.y + 60f);
+			At(newText, pos.x, pos.y + 60f);
 			Anim(newText, "New Item");
 			newText.SetActive(false);
 			var unlock = Add<UnlockThingsFF>(go);
 			unlock.unlockThingsManagerFF = unlockManager;
 			unlock.dumy = dumy;
-			unlock.hands = new[] { KitchenSprite("Hand 1"), KitchenSprite("Hand 2") };
-			unlock.popUpSound = KitchenSound("Pop Up");
-			unlock.itemUnlockSound = KitchenSound("Item Unlock");
-			unlock.itemAppear = KitchenSound("Item Appear");
+			unlock.hands = new[] { Spr("Hand 1"), Spr("Hand 2") };
+			unlock.popUpSound = Sound("Pop Up");
+			unlock.itemUnlockSound = Sound("Item Unlock");
+			unlock.itemAppear = Sound("Item Appear");
 			unlock.popUpSource = sound;
 			lockables[go.name] = go;
 			return unlock;
@@ -93,9 +93,9 @@ public static partial class FastFoodScene
 		GameObject Hint(string name, GameObject parent, float x, float y)
 		{
 			var holder = Obj(name, parent);
-			KitchenAt(holder, x, y);
+			At(holder, x, y);
 			var hand = Img("Hand", holder, "Hand 1").gameObject;
-			KitchenAt(hand, x + 30f, y + 60f);
+			At(hand, x + 30f, y + 60f);
 			hand.SetActive(false);
 			return holder;
 		}
@@ -115,14 +115,14 @@ public static partial class FastFoodScene
 			slotImage.enabled = locked;
 			var slot = slotImage.gameObject;
 			slot.tag = i.ToString();
-			KitchenAt(slot, x, y);
+			At(slot, x, y);
 			var placement = Add<PlatePlacementFF>(slot);
 			int parts = burger ? 6 : 4;
 			var places = new GameObject[parts];
 			for (int k = 0; k < parts; k++)
 			{
 				places[k] = Obj((burger ? "Burger Place " : "Hot Dog Place ") + (k + 1), slot);
-				KitchenAt(places[k], x, y + 8f * k);
+				At(places[k], x, y + 8f * k);
 			}
 			placement.plateManagerFF = plateManager;
 			placement.parentForPlate = platesWithBun;
@@ -133,8 +133,8 @@ public static partial class FastFoodScene
 			placement.itemUnlock = true;
 			// A locked slot counts as taken until it is bought.
 			placement.isPlatePlaced = locked;
-			placement.hotDogSprite = KitchenSprite("Hot Dog Plate");
-			placement.itemPlaceSound = KitchenSound("Plate Place");
+			placement.hotDogSprite = Spr("Hot Dog Plate");
+			placement.itemPlaceSound = Sound("Plate Place");
 			placement.itemPlaceSource = sound;
 			if (locked)
 			{
@@ -148,7 +148,7 @@ public static partial class FastFoodScene
 
 		// ---- grills: 1 and 2 open, 3 and 4 bought ----
 		var bin = Img("Bin", kitchen, "Bin Closed").gameObject;
-		KitchenAt(bin, 1750f, 250f);
+		At(bin, 1750f, 250f);
 		var grillsGo = Obj("Grills", kitchen);
 		var grillManager = Add<GrillManagerFF>(grillsGo);
 		grillManager.ffGameManager = gm;
@@ -158,14 +158,14 @@ public static partial class FastFoodScene
 		{
 			bool locked = i >= 2;
 			var grillGo = Img("Grill " + (i + 1), grillsGo, "Grill").gameObject;
-			KitchenAt(grillGo, 250f + 170f * i, 430f);
+			At(grillGo, 250f + 170f * i, 430f);
 			Obj("Cooking Spot", grillGo);
 			var grill = Add<GrillFF>(grillGo);
 			grill.grillManagerFF = grillManager;
 			grill.trash = bin;
-			grill.itemPlaceSound = KitchenSound("Grill Sizzle");
-			grill.cookSound = KitchenSound("Cooked");
-			grill.burnSound = KitchenSound("Burnt");
+			grill.itemPlaceSound = Sound("Grill Sizzle");
+			grill.cookSound = Sound("Cooked");
+			grill.burnSound = Sound("Burnt");
 			grill.grillSource = sound;
 			// A locked grill counts as busy until it is bought.
 			grill.isFilled = locked;
@@ -176,7 +176,7 @@ public static partial class FastFoodScene
 
 		// ---- the fryer and its fries ----
 		var fryer = Img("Fryer", kitchen, "Fryer").gameObject;
-		KitchenAt(fryer, 1100f, 430f);
+		At(fryer, 1100f, 430f);
 		var fries = Img("Fries", fryer, "Fries Basket").gameObject;
 		fries.tag = "0";
 		var friesShade = Img("Frying Shade", fries, "Fries Shade");
@@ -192,9 +192,9 @@ public static partial class FastFoodScene
 		var fryerHint = Hint("Fryer Hint", fryer, 1100f, 430f);
 		var friesFF = Add<FriesFF>(fryer);
 		friesFF.ffGameManager = gm;
-		friesFF.fries = new[] { KitchenSprite("Fries Basket"), KitchenSprite("Cooked Fries") };
-		friesFF.itemPlaceSound = KitchenSound("Fries Drop");
-		friesFF.cookedFries = KitchenSound("Fries Cooked");
+		friesFF.fries = new[] { Spr("Fries Basket"), Spr("Cooked Fries") };
+		friesFF.itemPlaceSound = Sound("Fries Drop");
+		friesFF.cookedFries = Sound("Fries Cooked");
 		friesFF.itemPlaceSource = sound;
 		Add<TransitionScale>(fryer);
 		gm.friesFF = friesFF;
@@ -202,7 +202,7 @@ public static partial class FastFoodScene
 
 		// ---- the cake: dragged straight onto the order that wants it ----
 		var cake = Img("cake plate", kitchen, "Cake Plate").gameObject;
-		KitchenAt(cake, 1400f, 430f);
+		At(cake, 1400f, 430f);
 		var cakeController = Add<CakeController>(cake);
 		cakeController.cakeImage = Img("Cake", cake, "Cake");
 		Box(cake, 100f, 100f);
@@ -218,7 +218,7 @@ public static partial class FastFoodScene
 		{
 			float x = 1600f + 180f * i;
 			var place = Obj("Glass " + (i + 1) + " Place", drinks);
-			KitchenAt(place, x, 560f);
+			At(place, x, 560f);
 			var glass = Img("Glass " + (i + 1), place, "Glass").gameObject;
 			glass.tag = i.ToString();
 			var spec = Add<ItemSpecificationsFF>(glass);
@@ -233,16 +233,16 @@ public static partial class FastFoodScene
 			unlock.randomNumberForOrder = i == 0 ? 11 : 0;
 
 			var machine = Img("Drink Machine " + (i + 1), drinks, "Drink Machine").gameObject;
-			KitchenAt(machine, x, 680f);
+			At(machine, x, 680f);
 			var stream = Img("Pouring", machine, "Pour 1").gameObject;
-			Add<PouringImages>(stream).images = new[] { KitchenSprite("Pour 1"), KitchenSprite("Pour 2") };
+			Add<PouringImages>(stream).images = new[] { Spr("Pour 1"), Spr("Pour 2") };
 			stream.SetActive(false);
 			Img("Fill", machine, "Drink Fill").fillAmount = 0f;
 			var drink = Add<ColdDrinkFF>(machine);
 			drink.coldDrinkManagerFF = drinkManager;
 			drink.dumy = Obj("Dumy", machine);
 			drink.glassToBeFilled = glass;
-			drink.drinkFillSound = KitchenSound("Drink Fill");
+			drink.drinkFillSound = Sound("Drink Fill");
 			drink.drinkFillSource = sound;
 			// A locked glass's machine waits; UnlockThingsManagerFF.fillGlass wakes it.
 			machine.SetActive(false);
@@ -255,7 +255,7 @@ public static partial class FastFoodScene
 		GameObject Item(string name, string code, float x, GameObject parent)
 		{
 			var go = Img(name, parent, name).gameObject;
-			KitchenAt(go, x, 220f);
+			At(go, x, 220f);
 			Add<ItemSpecificationsFF>(go).name = code;
 			return go;
 		}
@@ -277,8 +277,8 @@ public static partial class FastFoodScene
 		var plateFF = Add<PlateFF>(plate);
 		plateFF.tableManagerFF = table;
 		plateFF.cameraForItemDrag = camera;
-		plateFF.itemPlaceSound = KitchenSound("Item Place");
-		plateFF.saucePlaceSound = KitchenSound("Sauce");
+		plateFF.itemPlaceSound = Sound("Item Place");
+		plateFF.saucePlaceSound = Sound("Sauce");
 		plateFF.itemPlaceSource = sound;
 		Add<PlateTriggerScriptFF>(plate);
 		Anim(plate, "Plate Appear");
@@ -286,26 +286,26 @@ public static partial class FastFoodScene
 		var burgerBun = Item("Burger Bun", "B-D", 300f, counter);
 		var burgerBunSpec = burgerBun.GetComponent<ItemSpecificationsFF>();
 		burgerBunSpec.isBuger = true;
-		burgerBunSpec.cookImage = KitchenSprite("Burger Bun Top");
+		burgerBunSpec.cookImage = Spr("Burger Bun Top");
 		totorial.burger = Tapped(burgerBun);
 
 		var hotDogBun = Item("Hot Dog Bun", "B-H", 450f, counter);
 		var hotDogBunSpec = hotDogBun.GetComponent<ItemSpecificationsFF>();
 		hotDogBunSpec.isHotDog = true;
-		hotDogBunSpec.cookImage = KitchenSprite("Hot Dog Bun Top");
+		hotDogBunSpec.cookImage = Spr("Hot Dog Bun Top");
 		totorial.hotDog = Tapped(hotDogBun);
 
 		var hintOf = new Dictionary<string, GameObject>();
 		GameObject Meat(string name, string code, float x)
 		{
 			var go = Item(name, code, x, counter);
-			go.GetComponent<Image>().sprite = KitchenSprite("Raw " + name);
+			go.GetComponent<Image>().sprite = Spr("Raw " + name);
 			var spec = go.GetComponent<ItemSpecificationsFF>();
 			spec.isPatty = name == "Patty";
 			spec.isSausage = name == "Sausage";
-			spec.cookImage = KitchenSprite("Cooked " + name);
-			spec.bunMeatImage = KitchenSprite(name + " In Bun");
-			spec.burnImage = KitchenSprite("Burnt " + name);
+			spec.cookImage = Spr("Cooked " + name);
+			spec.bunMeatImage = Spr(name + " In Bun");
+			spec.burnImage = Spr("Burnt " + name);
 			hintOf[name] = Tapped(go);
 			Img("Ribbon Left", go, "Ribbon");
 			Img("Ribbon Right", go, "Ribbon");
@@ -322,7 +322,7 @@ public static partial class FastFoodScene
 		foreach (var (name, code, x) in new[] { ("Lettuce", "L-1", 950f), ("Tomato", "T-1", 1100f), ("Cheese", "C-1", 1250f), ("Ketchup", "K-1", 1400f) })
 		{
 			var place = Obj(name + " Place", counter);
-			KitchenAt(place, x, 220f);
+			At(place, x, 220f);
 			var item = Item(name, code, x, place);
 			var spec = item.GetComponent<ItemSpecificationsFF>();
 			spec.isCooked = true;
@@ -332,7 +332,7 @@ public static partial class FastFoodScene
 			if (name == "Ketchup")
 			{
 				spec.isKatchup = true;
-				spec.cookImage = KitchenSprite("Ketchup On Hot Dog");
+				spec.cookImage = Spr("Ketchup On Hot Dog");
 				// PlateFF plays the clip named after the plate (= its slot); at its end the dropped
 				// bottle copy is gone (its ItemDragFF's delete), the sauce copy stays on the plate.
 				foreach (var slotName in plateSlotNames)
@@ -359,11 +359,11 @@ public static partial class FastFoodScene
 		Box(bin, 150f, 150f);
 		var trash = Add<TrashFF>(bin);
 		trash.ffGameManager = gm;
-		trash.trashLids = new[] { KitchenSprite("Bin Open"), KitchenSprite("Bin Closed") };
-		trash.itemPlaceSound = KitchenSound("Trash");
+		trash.trashLids = new[] { Spr("Bin Open"), Spr("Bin Closed") };
+		trash.itemPlaceSound = Sound("Trash");
 		trash.itemPlaceSource = sound;
 		var goldCut = Txt("Trash Cost", kitchen, "-" + Constants.trashedCoins);
-		KitchenAt(goldCut.gameObject, 1750f, 350f);
+		At(goldCut.gameObject, 1750f, 350f);
 		Add<TransitionAlpha>(goldCut.gameObject);
 		goldCut.gameObject.SetActive(false);
 		trash.goldCut = goldCut.gameObject;
@@ -374,10 +374,10 @@ public static partial class FastFoodScene
 		totorial.sausage = hintOf["Sausage"];
 		totorial.fryer = fryerHint;
 		gm.pattyHand = Img("Patty Hand", hints, "Hand 1").gameObject;
-		KitchenAt(gm.pattyHand, 630f, 300f);
+		At(gm.pattyHand, 630f, 300f);
 		gm.pattyHand.SetActive(false);
 		gm.sasuageHand = Img("Sausage Hand", hints, "Hand 1").gameObject;
-		KitchenAt(gm.sasuageHand, 780f, 300f);
+		At(gm.sasuageHand, 780f, 300f);
 		gm.sasuageHand.SetActive(false);
 
 		hints.transform.SetAsLastSibling();
@@ -406,8 +406,4 @@ public static partial class FastFoodScene
 		Btn("Not now", dialogue, unlockManager.clickOnNotNow);
 		unlockManager.purchaseDialogue = dialogue;
 	}
-
-	static Sprite KitchenSprite(string name) => new Sprite(name);
-	static AudioClip KitchenSound(string name) => Resources.Load<AudioClip>(name);
-	static void KitchenAt(GameObject go, float x, float y) => go.transform.position = new Vector3(x, y, 0f);
 }

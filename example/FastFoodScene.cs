@@ -346,6 +346,4 @@ public static partial class FastFoodScene
 		up.inaapPopup.SetActive(false);
 		menu.SetActive(false);
 	}
-
-	static AudioClip Sound(string name) => Resources.Load<AudioClip>(name);
 }

@@ -19,9 +19,6 @@ public static partial class SteakHouseScene
 	// Per level (index 0..19): customers, minutes, orders of the list it draws from.
 	static readonly int[] ordersPool = { 4, 8, 10, 12, 14, 17, 21 };
 
-	static Sprite Spr(string name) => new Sprite(name);
-	static AudioClip Sound(string name) => Resources.Load<AudioClip>(name);
-	static void At(GameObject go, float x, float y) => go.transform.position = new Vector3(x, y, 0f);
 	static AudioClip[] Sounds(string name, int count)
 	{
 		var clips = new AudioClip[count];
