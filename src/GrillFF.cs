@@ -112,7 +112,7 @@ public class GrillFF : MonoBehaviour
 	/// </summary>
 	public void doAutoTrashIfOn()
 	{
-		if (grillManagerFF.isAutoTrash && itemOnGrillForCook != null && itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().isBurned)
+		if (grillManagerFF.isAutoTrash && itemOnGrillForCook.GetComponent<ItemSpecificationsFF>().isBurned)
 		{
 			GameObject burnedItem = itemOnGrillForCook;
 
@@ -167,14 +167,11 @@ public class GrillFF : MonoBehaviour
 
 		cookCoroutines[0] = null;
 
-		if (itemOnGrillForCook != null)
-		{
-			itemIsCooked();
-		}
+		itemIsCooked();
 	}
 
 	/// <summary>
-	/// A cooked item burns once this delay ends, unless it was taken off the grill.
+	/// A cooked item burns once this delay ends; taking it off the grill stops the delay.
 	/// </summary>
 	IEnumerator waitForPick(float time)
 	{
@@ -182,10 +179,7 @@ public class GrillFF : MonoBehaviour
 
 		cookCoroutines[1] = null;
 
-		if (cookFlag && itemOnGrillForCook != null)
-		{
-			BurnItem();
-		}
+		BurnItem();
 	}
 
 	IEnumerator waitForAutoTrashItemDelete(float time, GameObject burnedItem)

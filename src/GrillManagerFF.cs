@@ -49,7 +49,7 @@ public class GrillManagerFF : MonoBehaviour
 		{
 			GrillFF grill = grills[i].GetComponent<GrillFF>();
 
-			if (grill.itemOnGrillForCook != null && grill.itemOnGrillForCook == itemForPlaceOnPlate)
+			if (grill.itemOnGrillForCook == itemForPlaceOnPlate)
 			{
 				if (itemForPlaceOnPlate.GetComponent<ItemSpecificationsFF>().canDoChangesOnGrill)
 				{

@@ -73,7 +73,6 @@ public class ItemDragFF : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDr
 	{
 		if (isMoveable && isDragging)
 		{
-			isDragging = false;
 			tableManagerFF.itemHasBeenDroped(cloneObject);
 		}
 		isDragging = false;

@@ -31,7 +31,7 @@ public class OrderFF : MonoBehaviour
     /// <summary>
     /// Result sent to OrderManagerFF: [0] starting seconds, [1] seconds left, [2] coins to pay.
     /// </summary>
-    public int[] requiredInfoTosendBackForCalculation = new int[3];
+    public int[] requiredInfoTosendBackForCalculation;
     public AudioClip orderAppearSound;
     public AudioClip orderDisappearSound;
     public AudioSource orderAppearSource;
@@ -64,7 +64,6 @@ public class OrderFF : MonoBehaviour
 
         isTimeOut = false;
         itemRecieved = false;
-        isPartServed = false;
         isOrderRunning = true;
         requiredInfoTosendBackForCalculation = new int[3];
 
@@ -135,10 +134,6 @@ public class OrderFF : MonoBehaviour
         }
 
         // The countdown starts only when the order is shown, as for the steak house.
-        if (orderCoroutines[0] != null)
-        {
-            StopCoroutine(orderCoroutines[0]);
-        }
         orderCoroutines[0] = StartCoroutine(runTimerOfOrder(timeOfOrder));
     }
 

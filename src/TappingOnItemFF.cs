@@ -13,9 +13,6 @@ public class TappingOnItemFF : MonoBehaviour, IPointerClickHandler {
 	public GameObject parent;                                                   //parent of the copies
 	public GameObject hint;                                                     //tutorial hint of this item, hidden for good after the first tap
 
-	void Start () {
-	}
-
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		// The hint goes before the copy is made, so a hint inside the item is not copied visible.

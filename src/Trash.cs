@@ -11,7 +11,6 @@ public class Trash : MonoBehaviour {
 
 	public GameManager gameManager;
 
-	public GameObject trashedItemDelete;
 	public GameObject goldCut;
 
 	public Sprite[] trashLids;
@@ -40,9 +39,6 @@ public class Trash : MonoBehaviour {
 			return false;
 		}
 		ItemSpecifications item = other.GetComponent<ItemSpecifications> ();
-		if (item == null) {
-			return false;
-		}
 		return item.isCooked || item.isBurned || item.isPlate || item.isEspetadaPlate;
 	}
 
@@ -83,7 +79,6 @@ public class Trash : MonoBehaviour {
 
 		if (isTrashTrigger == true) {
 			isTrashTrigger = false;
-			trashedItemDelete = trashedItem;
 			ItemSpecifications item = trashedItem.GetComponent<ItemSpecifications> ();
 			if (isSoundOn) {
 				itemPlaceSource.PlayOneShot (itemPlaceSound, 1f);

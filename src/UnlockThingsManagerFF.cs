@@ -131,11 +131,7 @@ public class UnlockThingsManagerFF : MonoBehaviour
 	/// </summary>
 	public void fillGlass(int glassNumber)
 	{
-		GameObject coldDrink = ffGameManager.coldDrinkManagerFF.coldDrinks[glassNumber];
-		if (!coldDrink.activeSelf)
-		{
-			coldDrink.SetActive(true);
-		}
+		ffGameManager.coldDrinkManagerFF.coldDrinks[glassNumber].SetActive(true);
 	}
 
 	public void showCoinsUnT()

@@ -152,10 +152,7 @@ namespace UnityEngine.Purchasing
 namespace UnityEngine.Advertisements
 {
     /// <summary>Unity Ads: only here so the game's using compiles.</summary>
-    public static class Advertisement
-    {
-        public static bool isInitialized => false;
-    }
+    public static class Advertisement { }
 }
 
 namespace UnityEngine

@@ -9,7 +9,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
     public class Object
@@ -27,28 +26,13 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && o.Alive;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !Alive;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            var g = Engine.GameObjectOf(original);
-            return Engine.Instantiate(original, g.transform.position, null, false);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => Engine.Instantiate(original, position, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-            => Engine.Instantiate(original, Vector3.zero, parent, true);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var c = Engine.Instantiate(original, Vector3.zero, parent, true);
-            Engine.GameObjectOf(c).transform.position = position;
-            return c;
-        }
+            => Engine.Instantiate(original, position);
         public static void Destroy(Object obj) { if (!(obj is null) && !obj.destroyed) { obj.pendingDestroy = true; Engine.destroyQueue.Add(obj); } }
-        public static void Destroy(Object obj, float t) { if (!(obj is null)) Engine.Later(Time.time + t, () => Destroy(obj)); }
     }
 
     public sealed class GameObject : Object
@@ -58,7 +42,6 @@ namespace UnityEngine
         [NonSerialized] internal RectTransform rt;
         [NonSerialized] string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool register)
         {
@@ -74,7 +57,6 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => activeSelfFlag && !destroyed && (rt.parentT == null || rt.parentT.go.activeInHierarchy);
-        public bool CompareTag(string t) => tagName == t;
 
         public void SetActive(bool value)
         {
@@ -83,11 +65,10 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            if (typeof(Transform).IsAssignableFrom(type)) return rt;
-            var c = (Component)Activator.CreateInstance(type, true);
+            if (typeof(Transform).IsAssignableFrom(typeof(T))) return (T)(Component)rt;
+            var c = (T)Activator.CreateInstance(typeof(T), true);
             c.go = this;
             comps.Add(c);
             if (c is Behaviour b) Engine.Refresh(b);
@@ -95,24 +76,14 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (var c in comps) if (!c.destroyed && c is T t) return t; return default; }
-        public Component GetComponent(Type type) { foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c; return null; }
         public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
             foreach (var g in Engine.Subtree(this))
-                if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
+                if (g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
             return list.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = rt; t != null; t = t.parentT) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
-            return default;
-        }
-
-        public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, false);
 
         public static GameObject Find(string name)
         {
@@ -130,7 +101,6 @@ namespace UnityEngine
             return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -141,15 +111,7 @@ namespace UnityEngine
         public Transform transform => go.rt;
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -169,47 +131,36 @@ namespace UnityEngine
     {
         public static void print(object message) => Player.Print(message?.ToString() ?? "Null");
 
-        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == (object)this);
+        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time });
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
-        public bool IsInvoking() => Engine.invokes.Any(i => i.owner == (object)this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == (object)this && i.method == methodName);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(string methodName)
         {
             var m = Engine.FindMethod(GetType(), methodName);
             if (m == null) { Player.Print("error: coroutine '" + methodName + "' couldn't be started on " + name); return null; }
-            var e = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
-            return Engine.StartCoroutine(this, e, methodName);
+            var e = m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null }) as IEnumerator;
+            return Engine.StartCoroutine(this, e);
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.coroutines) if (c.owner == (object)this && c.root == routine) c.done = true; }
-        public void StopCoroutine(string methodName) { foreach (var c in Engine.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
-        public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == (object)this) c.done = true; }
     }
 
-    public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal float resumeAt = float.NegativeInfinity;
         internal int resumeFrame;
         internal Coroutine waitFor;
     }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -222,7 +173,6 @@ namespace UnityEngine
             get => parentT == null ? localPosition : parentT.TransformPoint(localPosition);
             set => localPosition = parentT == null ? value : parentT.InverseTransformPoint(value);
         }
-        public Quaternion rotation { get => localRotation; set => localRotation = value; }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 TransformPoint(Vector3 p) => position + Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -231,8 +181,7 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
 
-        public Transform parent { get => parentT; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
+        public Transform parent => parentT;
         public int childCount => children.Count;
         public Transform GetChild(int index)
         {
@@ -249,8 +198,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == (object)p) return true; return false; }
-        public int GetSiblingIndex() => parentT == null ? Engine.roots.IndexOf(go) : parentT.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentT == null) { Engine.roots.Remove(go); Engine.roots.Insert(Math.Max(0, Math.Min(index, Engine.roots.Count)), go); return; }
@@ -258,7 +205,6 @@ namespace UnityEngine
             parentT.children.Insert(Math.Max(0, Math.Min(index, parentT.children.Count)), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -276,7 +222,6 @@ namespace UnityEngine
             }
             Engine.Refresh(go);
         }
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public sealed class RectTransform : Transform
@@ -341,15 +286,13 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        internal static readonly List<(float at, Action act)> later = new List<(float, Action)>();
         internal static readonly List<Action> endOfFrame = new List<Action>();
         internal static int? pendingLoad;
         internal const float Eps = 1e-4f;   // frame sums of floats must not miss a due time by a rounding error
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public float at; public float repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
 
         internal static void ResetThirdParty() => StandIns.Reset();
-        internal static void Later(float at, Action act) => later.Add((at, act));
         internal static void AtEndOfFrame(Action act) => endOfFrame.Add(act);
 
         internal static void Clear()
@@ -358,7 +301,7 @@ namespace UnityEngine
                 foreach (var b in g.comps.OfType<Behaviour>().ToList())
                 { if (b.live) { b.live = false; Call(b, "OnDisable"); } if (b.awoken) Call(b, "OnDestroy"); }
             foreach (var g in AllObjects().ToList()) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
-            roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); later.Clear(); endOfFrame.Clear();
+            roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); endOfFrame.Clear();
             pendingLoad = null;
             StandIns.Clear();
         }
@@ -411,7 +354,7 @@ namespace UnityEngine
             try
             {
                 var r = m.Invoke(target, args);
-                if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, method);
+                if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e);
             }
             catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex); }
             catch (ArgumentException ex) { LogException(ex); }
@@ -419,13 +362,7 @@ namespace UnityEngine
         }
         static object ConvertArg(object arg, Type t)
         {
-            if (arg is AnimationEvent ev && t != typeof(AnimationEvent))
-            {
-                if (t == typeof(int)) return ev.intParameter;
-                if (t == typeof(float)) return ev.floatParameter;
-                if (t == typeof(string)) return ev.stringParameter;
-                return ev.objectReferenceParameter;
-            }
+            if (arg is AnimationEvent && t != typeof(AnimationEvent)) arg = null;   // no parameters are set on the events
             if (arg == null && t.IsValueType) return Activator.CreateInstance(t);
             return arg;
         }
@@ -437,16 +374,15 @@ namespace UnityEngine
         }
         internal static void Guard(Action a) { try { a(); } catch (Exception ex) { LogException(ex is TargetInvocationException t && t.InnerException != null ? t.InnerException : ex); } }
 
-        internal static void SendMessage(GameObject g, string method, object arg, bool fromAnimation)
+        internal static void SendMessage(GameObject g, string method, object arg)
         {
             bool any = false;
             foreach (var mb in g.comps.OfType<MonoBehaviour>().ToList()) if (!mb.destroyed) any |= Call(mb, method, arg, true);
-            if (!any) Player.Print(fromAnimation ? "error: AnimationEvent '" + method + "' on " + g.name + " has no receiver"
-                                                 : "error: SendMessage " + method + " has no receiver on " + g.name);
+            if (!any) Player.Print("error: AnimationEvent '" + method + "' on " + g.name + " has no receiver");
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
         {
             if (e == null) return null;
             if (!owner.go.activeInHierarchy)
@@ -454,7 +390,7 @@ namespace UnityEngine
                 Player.Print("error: coroutine couldn't be started because the game object '" + owner.name + "' is inactive");
                 return null;
             }
-            var c = new Coroutine { owner = owner, root = e, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(e);
             coroutines.Add(c);
             Step(c);
@@ -503,10 +439,9 @@ namespace UnityEngine
             {
                 if (!invokes.Contains(inv) || Time.time + Eps < inv.at) continue;
                 if (inv.owner.destroyed || inv.owner.go == null || inv.owner.go.destroyed) { invokes.Remove(inv); continue; }
-                if (inv.repeat > 0) inv.at += inv.repeat; else invokes.Remove(inv);
+                invokes.Remove(inv);
                 if (!Call(inv.owner, inv.method)) Player.Print("error: Invoke: no method " + inv.method + " on " + inv.owner.name);
             }
-            foreach (var (at, act) in later.ToList()) if (Time.time + Eps >= at) { later.Remove((at, act)); Guard(act); }
 
             foreach (var c in coroutines.ToList())
             {
@@ -552,7 +487,7 @@ namespace UnityEngine
         }
 
         // ---- Instantiate: deep copy of the object, children and serialized fields, references remapped ----
-        internal static T Instantiate<T>(T original, Vector3 position, Transform parent, bool keepLocal) where T : Object
+        internal static T Instantiate<T>(T original, Vector3 position) where T : Object
         {
             var srcGo = GameObjectOf(original);
             if (srcGo == null) throw new ArgumentException("Instantiate: the object to copy is null or not a GameObject/Component");
@@ -561,11 +496,7 @@ namespace UnityEngine
             var copy = CloneTree(srcGo, map, pairs);
             foreach (var (s, d) in pairs) CopyFields(s, d, map);
             copy.name = srcGo.name + "(Clone)";
-            if (parent != null && keepLocal)
-            {
-                copy.rt.parentT = parent; parent.children.Add(copy.rt);
-            }
-            else { roots.Add(copy); copy.rt.localPosition = position; }
+            roots.Add(copy); copy.rt.localPosition = position;
             Refresh(copy);
             return original is GameObject ? (T)(Object)copy : (T)map[original];
         }
@@ -598,7 +529,7 @@ namespace UnityEngine
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     bool ours = t.Assembly == stubAssembly;
-                    if (!ours && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!ours && !f.IsPublic) continue;
                     if (!ours && !Serializable(f.FieldType)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
@@ -609,7 +540,7 @@ namespace UnityEngine
             if (t.IsValueType) return true;
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            return t.IsDefined(typeof(SerializableAttribute), false) || typeof(Events.UnityEventBase).IsAssignableFrom(t);
+            return t.IsDefined(typeof(SerializableAttribute), false) || typeof(Events.UnityEvent).IsAssignableFrom(t);
         }
         static object Remap(object v, Dictionary<Object, Object> map)
         {
@@ -630,7 +561,7 @@ namespace UnityEngine
                     var nl = (IList)Activator.CreateInstance(l.GetType());
                     foreach (var x in l) nl.Add(Remap(x, map));
                     return nl;
-                case Events.UnityEventBase ev: return ev.Copy();
+                case Events.UnityEvent ev: return ev.Copy();
                 default: return v;
             }
         }

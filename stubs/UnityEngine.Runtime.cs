@@ -12,17 +12,14 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         internal static void Advance(float real)
         {
             frameCount++;
-            unscaledDeltaTime = real; unscaledTime += real;
             deltaTime = real * timeScale; time += deltaTime;
         }
-        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { time = deltaTime = 0; frameCount = 0; timeScale = 1f; }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
@@ -50,7 +47,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Player.Print("log: " + (message ?? "Null"));
-        public static void LogWarning(object message) => Player.Print("warning: " + (message ?? "Null"));
         public static void LogError(object message) => Player.Print("error: " + (message ?? "Null"));
     }
 
@@ -63,10 +59,8 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public int cullingMask = -1;
-        public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
         /// <summary>Screen and world are one to one here.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }
 
     public class TextAsset : Object
@@ -77,12 +71,11 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         public Rect rect { get; }
-        public Sprite(string name, float width = 100, float height = 100) { this.name = name; rect = new Rect(0, 0, width, height); }
+        public Sprite(string name) { this.name = name; rect = new Rect(0, 0, 100, 100); }
     }
 
     public sealed class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
     }
 
@@ -90,13 +83,12 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), Object> cache = new Dictionary<(Type, string), Object>();
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type type)
         {
             if (cache.TryGetValue((type, path), out var o)) return o;
             if (type == typeof(Sprite)) o = new Sprite(path);
             else if (type == typeof(AudioClip)) o = new AudioClip(path);
-            else if (type == typeof(TextAsset) || type == typeof(Object))
+            else if (type == typeof(TextAsset))
             {
                 var dir = Path.Combine(AppContext.BaseDirectory, "Resources");
                 var file = new[] { ".json", ".txt" }.Select(e => Path.Combine(dir, path + e)).FirstOrDefault(File.Exists);
@@ -133,10 +125,7 @@ namespace UnityEngine
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetInt(string key, int value) { ints[key] = value; Save(); }
-        public static bool HasKey(string key) => ints.ContainsKey(key);
-        public static void DeleteKey(string key) { ints.Remove(key); Save(); }
-        public static void DeleteAll() { ints.Clear(); Save(); }
-        public static void Save()
+        static void Save()
         {
             if (filePath != null) File.WriteAllLines(filePath, All.Select(p => p.Key + "\t" + p.Value));
         }
@@ -146,11 +135,8 @@ namespace UnityEngine
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
-        public bool mute, loop;
-        public bool isPlaying { get; private set; }
-        public void Play() { if (Can()) { isPlaying = true; Player.Print("audio: " + name + " plays " + ClipName(clip)); } }
-        public void Stop() { isPlaying = false; Player.Print("audio: " + name + " stops " + ClipName(clip)); }
+        public void Play() { if (Can()) Player.Print("audio: " + name + " plays " + ClipName(clip)); }
+        public void Stop() => Player.Print("audio: " + name + " stops " + ClipName(clip));
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (Can()) Player.Print("audio: " + name + " plays " + ClipName(clip)); }
         bool Can()
@@ -167,10 +153,6 @@ namespace UnityEngine
     {
         public string functionName;
         public float time;
-        public int intParameter;
-        public float floatParameter;
-        public string stringParameter;
-        public Object objectReferenceParameter;
     }
 
     public sealed class AnimationClip : Object
@@ -186,8 +168,6 @@ namespace UnityEngine
     {
         public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
-        public float length => clip.length;
-        public float speed = 1f;
     }
 
     /// <summary>One clip playing on a component: advances on scaled time and sends the clip's events.</summary>
@@ -213,20 +193,20 @@ namespace UnityEngine
             {
                 if (!all.Contains(p)) continue;
                 if (!p.owner.Alive || !p.owner.live) { all.Remove(p); continue; }
-                p.t += Time.deltaTime * (p.state?.speed ?? 1f);
+                p.t += Time.deltaTime;
                 var evs = p.clip.events;
                 bool ended = p.t + Engine.Eps >= p.clip.length;
                 while (p.next < evs.Length && (ended || evs[p.next].time <= p.t + Engine.Eps) && all.Contains(p))
                 {
                     var e = evs[p.next++];
-                    Engine.SendMessage(p.owner.go, e.functionName, e, true);
+                    Engine.SendMessage(p.owner.go, e.functionName, e);
                 }
                 if (ended) all.Remove(p);
             }
         }
     }
 
-    public sealed class Animation : Behaviour, System.Collections.IEnumerable
+    public sealed class Animation : Behaviour
     {
         public AnimationClip clip;
         public List<AnimationState> states = new List<AnimationState>();
@@ -236,7 +216,6 @@ namespace UnityEngine
             states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState { name = newName, clip = clip });
         }
-        public AnimationClip GetClip(string name) => this[name]?.clip;
         public bool isPlaying => Playback.IsPlaying(this);
         public bool IsPlaying(string name) => Playback.IsPlaying(this, name);
         public bool Play()
@@ -260,7 +239,6 @@ namespace UnityEngine
         }
         public void Stop() => Playback.StopAll(this);
         internal override void LiveChanged(bool nowLive) { if (!nowLive) Playback.StopAll(this); }
-        public System.Collections.IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
     }
 
     public sealed class Animator : Behaviour
@@ -285,7 +263,7 @@ namespace UnityEngine
     {
         public Vector2 offset;
         public bool isTrigger;
-        internal virtual Vector2 Size => Vector2.zero;
+        internal virtual Vector2 Size => default;
         internal bool Box(out Vector2 center, out Vector2 half)
         {
             var s = transform.lossyScale;
@@ -302,11 +280,7 @@ namespace UnityEngine
         internal override Vector2 Size => size;
     }
 
-    public sealed class Rigidbody2D : Component
-    {
-        public bool isKinematic;
-        public float gravityScale = 1f;
-    }
+    public sealed class Rigidbody2D : Component { }
 
     internal static class Physics2D
     {
@@ -374,8 +348,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public static class SceneManager
-    {
-        public static void LoadScene(int sceneBuildIndex) => Engine.pendingLoad = sceneBuildIndex;
-    }
+    /// <summary>Only here so the game's using compiles.</summary>
+    public static class SceneManager { }
 }

@@ -8,19 +8,12 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase
-    {
-        internal abstract UnityEventBase Copy();
-    }
-
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var l in listeners.ToList()) Engine.Guard(() => l()); }
-        internal override UnityEventBase Copy()
+        internal UnityEvent Copy()
         {
             var e = (UnityEvent)System.Activator.CreateInstance(GetType());
             e.listeners.AddRange(listeners);
@@ -49,16 +42,14 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public class BaseEventData { }
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position, pressPosition, delta;
         public GameObject pointerPress, pointerDrag;
@@ -73,18 +64,14 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Color color = Color.white;
         public float fillAmount = 1f;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform => (RectTransform)transform;
         /// <summary>Size of the RectTransform becomes the sprite's size.</summary>
-        public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
+        public void SetNativeSize() { if (sprite != null) ((RectTransform)transform).sizeDelta = sprite.rect.size; }
     }
 
     public class Text : MonoBehaviour
     {
         public string text = "";
         public Color color = Color.black;
-        public int fontSize = 14;
-        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Button : MonoBehaviour, EventSystems.IPointerClickHandler
