@@ -224,17 +224,17 @@ public class FFGameManager : MonoBehaviour {
 		levelDataForLevelComplete[2]=uiManagerFF.getTimeMinutes();
 		levelDataForLevelComplete[3]=uiManagerFF.getTimeSeconds();
 		levelDataForLevelComplete[4]=uiManagerFF.getAchievedStars();
-		// Progress advances only the first time a level is finished and only when time did not run
-		// out; replaying a level never moves currentLevelFF.
-		if (!levelManagerFF.levels [currentLevel].GetComponent<LevelFF>().levelIsPlayed && !isTimeOut) {
+		// Progress advances only the first time a level is finished, only when time did not run
+		// out and a customer was paid; replaying a level never moves currentLevelFF.
+		if (!levelManagerFF.levels [currentLevel].GetComponent<LevelFF>().levelIsPlayed && !isTimeOut && updateCutomerCounter>0) {
 			currentLevel++;
 			PlayerPrefs.SetInt(Constants.currentLevelFF,currentLevel);
 		}
 		// Limits the camera to the UI layer while the result screen shows, hiding particles;
 		// setBAckCullingMask restores the saved mask.
 		setCullingMaskOutOfParticles();
-		// Zero served customers counts as a fail even without a timeout.
-		if(isTimeOut||servedCustomers==0){
+		// Zero paid customers counts as a fail even without a timeout.
+		if(isTimeOut||updateCutomerCounter==0){
 			levelManagerFF.levelFailLM(levelDataForLevelComplete);
 		}
 		else{

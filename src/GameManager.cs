@@ -304,9 +304,9 @@ public class GameManager : MonoBehaviour
 
         //for unlock of new characters in characters screen
         //create regester level
-        if (!levelManager.levels[currentLevel].GetComponent<Level>().levelIsPlayed && !isTimeOut)
+        if (!levelManager.levels[currentLevel].GetComponent<Level>().levelIsPlayed && !isTimeOut && updateCutomerCounter > 0)
         {
-            // Progress advances only on the first clear of a level that finishes within time.
+            // Progress advances only on the first clear of a level that finishes within time with a paid customer.
             currentLevel++;
             PlayerPrefs.SetInt(Constants.currentLevel, currentLevel);
         }
@@ -315,8 +315,8 @@ public class GameManager : MonoBehaviour
         // Leaves only the UI layer visible to the camera until setBAckCullingMask restores the
         // saved mask.
         setCullingMaskOutOfParticles(); //get back previous cuulling mask
-        // servedCustomers includes timed-out orders, so zero means no order finished at all.
-        if(isTimeOut||servedCustomers==0)
+        // Zero paid customers (updateCutomerCounter) counts as a fail even without a timeout.
+        if(isTimeOut||updateCutomerCounter==0)
 
         {
             

@@ -236,4 +236,15 @@ public class FastFoodServingTests : GameTest
 		Assert.Equal(15, Pref(Constants.totalCoinsFF));   // no tip on a fail
 		Assert.Empty(Exceptions);
 	}
+
+	[Fact]
+	public void Every_customer_gone_unserved_before_time_up_shows_level_fail_and_keeps_progress()
+	{
+		EnterLevel(1);                                    // 3 customers, 2 minutes; the last leaves at about 110 s
+		Run("wait 112");
+		Assert.False(Find("GameManager").GetComponent<FFGameManager>().isTimeOut);   // the level clock still runs
+		Assert.True(Find("Level Fail Dialogue").activeSelf);
+		Assert.False(Find("Level Complete Dialogue").activeSelf);
+		Assert.Equal(0, Pref(Constants.currentLevelFF));
+	}
 }

@@ -193,4 +193,15 @@ public class SteakHouseResultsTests : GameTest
 		Assert.Equal(1, Player.SceneIndex);
 		Assert.True(Find("Level Selection").activeSelf);
 	}
+
+	[Fact]
+	public void Every_customer_gone_unserved_before_time_up_shows_level_fail_and_keeps_progress()
+	{
+		ToKitchen();
+		Run("click Level 1", "click Play", "wait 110");   // 3 customers, 3 minutes; the last leaves at about 100 s
+		Assert.False(Find("GameManager").GetComponent<GameManager>().isTimeOut);
+		Assert.True(Find("Level Fail Dialogue").activeSelf);
+		Assert.False(Find("Level Complete Dialogue").activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt(Constants.currentLevel, 0));
+	}
 }
