@@ -203,13 +203,13 @@ public static class Commands
 	{
 		var g = Need(name, false);
 		if (g == null) return;
-		var sb = new StringBuilder();
-		Describe(g, 0, sb, PathOf(g));
-		foreach (var l in sb.ToString().TrimEnd('\n').Split('\n')) Say(l);
+		Describe(g, 0, PathOf(g));
 	}
 
-	static void Describe(GameObject g, int depth, StringBuilder sb, string label)
+	/// <summary>Prints one line for the object, then its children indented below it.</summary>
+	static void Describe(GameObject g, int depth, string label)
 	{
+		var sb = new StringBuilder();
 		sb.Append(new string(' ', depth * 2)).Append(label);
 		if (!g.activeSelf) sb.Append(" (inactive)");
 		if (g.tag != "Untagged") sb.Append(" #").Append(g.tag);
@@ -225,11 +225,11 @@ public static class Commands
 		}
 		var btn = g.GetComponent<Button>();
 		if (btn != null && (!btn.enabled || !btn.interactable)) sb.Append(" [button off]");
-		sb.Append('\n');
+		Say(sb.ToString());
 		for (int i = 0; i < g.transform.childCount; i++)
 		{
 			var c = g.transform.GetChild(i).gameObject;
-			if (c != null) Describe(c, depth + 1, sb, c.name);
+			Describe(c, depth + 1, c.name);
 		}
 	}
 
