@@ -151,7 +151,7 @@ public static partial class FastFoodScene
 			button.gameObject.tag = i.ToString();
 			button.GetComponent<Image>().sprite = new Sprite("Level Locked");
 			button.enabled = false;
-			Img("Lock", button.gameObject, "Lock");
+			Img("Frame", button.gameObject, "Level Frame");
 			Txt("Number", button.gameObject);
 			for (int s = 1; s <= 3; s++) Img("Star " + s, button.gameObject, "Star").enabled = false;
 			level = Add<LevelFF>(button.gameObject);
@@ -173,7 +173,9 @@ public static partial class FastFoodScene
 		// The target screen of the chosen level, with its Play button.
 		var target = Obj("Target", canvas, active: false);
 		var targetScreen = Img("Target Screen", target).gameObject;
-		Anim(targetScreen, "Target screen", "Target screen pop down");
+		var targetAnim = Anim(targetScreen, "Target screen");
+		Clip(targetAnim, "Target screen pop down", 0.5f, ("hideText", 0.5f));
+		Add<TextAnimationScript>(targetScreen).textForAnim = target;
 		Img("Target Board", targetScreen);
 		Txt("Level Text", targetScreen);
 		var earning = Obj("Minimum Earning", targetScreen);

@@ -348,6 +348,7 @@ public class FFGameManager : MonoBehaviour {
 	/// </summary>
 	void Update(){
 		if (Input.GetKey (KeyCode.Escape)) {
+			Time.timeScale = 1;
 			Application.LoadLevel (0);
 			if (PlayerPrefs.GetInt ("RemoveAds") == 0) {
 				if (KidozSDK.Kidoz.getIsInterstitialLoaded ()) {

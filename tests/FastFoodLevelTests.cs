@@ -42,6 +42,7 @@ public class FastFoodLevelTests : GameTest
 		Assert.Equal("3", Text("Target Screen/Target Customers/Customers Text"));
 		Assert.Equal("30", Text("Minimum Earning/Earning Text"));
 		Run("click Play", "wait 2.5");
+		Assert.False(Find("Target").activeSelf);
 		Assert.Equal("1:", Text("HUD/Clock/Minutes"));
 		Assert.Equal("57", Text("HUD/Clock/Seconds"));
 		Assert.Equal("/3", Text("HUD/Customers/Total"));
@@ -83,7 +84,7 @@ public class FastFoodLevelTests : GameTest
 	}
 
 	[Fact]
-	public void Escape_goes_to_scene_0_with_an_interstitial_unless_ads_are_removed()
+	public void Escape_goes_to_scene_0_with_an_interstitial_unless_ads_are_removed_and_starts_time_again()
 	{
 		StartGame();
 		ToKitchen();
@@ -94,5 +95,11 @@ public class FastFoodLevelTests : GameTest
 		ToKitchen();
 		Assert.DoesNotContain(Run("key Escape"), l => l.Contains("interstitial"));
 		Assert.Equal(0, Player.SceneIndex);
+
+		// While paused, time is stopped: the back key starts it again, so the menu's Play works.
+		ToKitchen();
+		Run("click Level 1", "wait 2", "click Play", "wait 1", "click Pause", "wait 2", "key Escape");
+		Assert.Equal(0, Player.SceneIndex);
+		ToKitchen();
 	}
 }
