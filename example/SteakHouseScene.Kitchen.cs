@@ -252,8 +252,8 @@ public static partial class SteakHouseScene
 	}
 
 	// Twelve grills: vegetables, steaks, espetada. The purchasable ones start locked (lock
-	// image shown, collider off); an espetada grill's stand carries the collider its unlock
-	// turns on.
+	// image shown, collider off). A locked espetada grill is named "<name> Stand" and its lock
+	// is a child that carries the name: buying it turns on the collider of the lock's parent.
 	static void BuildGrills(GameObject kitchen, GameManager gm, GameObject bin, AudioSource sound)
 	{
 		var grillsObj = Obj("Grills", kitchen);
@@ -266,24 +266,12 @@ public static partial class SteakHouseScene
 		void MakeGrill(string name, int kind, float x, float y)
 		{
 			bool locked = System.Array.IndexOf(purchasable, name) >= 0;
-			GameObject parent = grillsObj;
-			if (kind == 2)
-			{
-				parent = Obj(name + " Stand", grillsObj);
-				At(parent, x, y);
-				// The stand is the base under the grill: its box (off until bought) touches no other.
-				Add<ItemSpecifications>(parent);
-				var stand = Box(parent, 110f, 30f);
-				stand.offset = new Vector2(0f, -80f);
-				stand.enabled = !locked;
-			}
-			var image = Img(name, parent, kind == 2 ? (locked ? "Locked Grill" : "Espetada Grill Glow") : "Locked Grill");
+			var image = Img(kind == 2 && locked ? name + " Stand" : name, grillsObj, kind == 2 ? "Espetada Grill Glow" : "Locked Grill");
 			var go = image.gameObject;
 			At(go, x, y);
-			image.enabled = locked;
+			image.enabled = locked && kind != 2;
 			Add<ItemSpecifications>(go).isGrill = true;
-			// An espetada grill's own box takes the drops; the stand's box is what its unlock opens.
-			Box(go, 110f, 110f).enabled = kind == 2 || !locked;
+			Box(go, 110f, 110f).enabled = !locked;
 			Add<GrillTriggerScript>(go);
 
 			var place = Obj("Place", go);
@@ -291,7 +279,7 @@ public static partial class SteakHouseScene
 			Img("Smoke", place, "Smoke").gameObject.SetActive(false);
 			Img("Burn Smoke", place, "Burn Smoke").gameObject.SetActive(false);
 			var text = Img("Cook Text", place, "Cooked Text").gameObject;
-			Anim(text, name);
+			Anim(text, go.name);
 			text.SetActive(false);
 			Img("Glow", place, "Grill Glow").gameObject.SetActive(false);
 
@@ -313,6 +301,13 @@ public static partial class SteakHouseScene
 
 			if (locked)
 			{
+				if (kind == 2)
+				{
+					go = Img(name, go, "Locked Grill").gameObject;
+					At(go, x, y);
+					Add<ItemSpecifications>(go).isGrill = true;
+					Add<Grill>(go).espetadaGrill = true;
+				}
 				var unlock = Add<UnlockThings>(go);
 				unlock.unlockThingsManager = gm.unlockThingManager;
 				unlock.popUpSound = Sound("Pop Up");
@@ -320,7 +315,7 @@ public static partial class SteakHouseScene
 				unlock.popUpSource = sound;
 				unlockables[name] = go;
 			}
-			all.Add(go);
+			all.Add(grill.gameObject);
 		}
 
 		for (int i = 0; i < 3; i++)

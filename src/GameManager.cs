@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour
         // Layout: total customers, served customers, minutes and seconds from the UI timer, stars.
         int[] levelCompleteInformation = new int[5];
         levelCompleteInformation[0] = totalCustomers;
-        levelCompleteInformation[1] = servedCustomers;
+        levelCompleteInformation[1] = updateCutomerCounter;
         levelCompleteInformation[2] = uiManager.getTimeMinutes();
         levelCompleteInformation[3] = uiManager.getTimeSeconds();
         levelCompleteInformation[4] = uiManager.getAchievedStars();

@@ -76,6 +76,7 @@ public class Order : MonoBehaviour
         // order.
         itemRecievedByPlate = false;
         totalAmount = 0;
+        isTimeOut = false;
 
         // The customer picture is the Resources sprite named after the character number, so
         // sprites "0" to "4" must exist.
@@ -91,9 +92,6 @@ public class Order : MonoBehaviour
         {
             isPlateOrder = true;
             plateDataInfo = new string[orderLength];
-            // isTimeOut is only cleared on the plate path, so an espetada order that follows a
-            // timed-out order still starts flagged as timed out.
-            isTimeOut = false;
 
             for (int i = 0; i < orderLength; i++)
             {

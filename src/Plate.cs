@@ -111,9 +111,8 @@ public class Plate : MonoBehaviour
 
     public void OnTriggerExit2D(Collider2D other)
     {
-        // childCount is never negative, so this check always passes. A plate with no children
-        // would throw on GetChild(0).
-        if (other.transform.name != "cake plate" && transform.childCount >= 0)
+        // A counter plate has no highlight child: it must stay childless to be dragged (ItemDrag).
+        if (other.transform.name != "cake plate" && transform.childCount > 0)
         {
             transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().enabled = false;
         }

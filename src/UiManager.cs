@@ -128,14 +128,14 @@ public class UiManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stars from the rewarded customers against the level's customers: all of them 3, two
-	/// thirds or more 2, any 1, none 0.
+	/// Stars from the rewarded customers against the level's customers: all of them 3, half
+	/// or more 2, any 1, none 0.
 	/// </summary>
 	public int getAchievedStars(){
 		int rewardedCustomers = gameManager.getCustomerCounterGM ();
 		if (totalCustomersForStars > 0 && rewardedCustomers >= totalCustomersForStars) {
 			return 3;
-		} else if (rewardedCustomers * 3 >= totalCustomersForStars * 2 && rewardedCustomers > 0) {
+		} else if (rewardedCustomers * 2 >= totalCustomersForStars && rewardedCustomers > 0) {
 			return 2;
 		} else if (rewardedCustomers > 0) {
 			return 1;

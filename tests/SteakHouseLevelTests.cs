@@ -113,7 +113,7 @@ public class SteakHouseLevelTests : GameTest
 	}
 
 	[Fact]
-	public void An_unserved_order_leaves_unpaid_at_its_time_and_the_next_customer_takes_the_slot()
+	public void An_unserved_order_leaves_unpaid_at_its_time_and_the_next_customer_takes_the_slot_untimed()
 	{
 		ToKitchen(savedLevel: 2);
 		Run("click Level 3", "click Play", "wait 9");
@@ -128,6 +128,8 @@ public class SteakHouseLevelTests : GameTest
 		Run("wait 3");
 		Assert.Equal(0, PlayerPrefs.GetInt(Constants.totalCoins, 0));
 		Assert.Equal(4, OrderIn(first).customerNumber);   // the fourth (last) customer
+		Assert.False(OrderIn(first).isPlateOrder);   // an espetada order starts as not timed out: it pays in full
+		Assert.False(OrderIn(first).isTimeOut);
 		Assert.True(Find("Order " + (first + 1) + "/Timer").activeSelf);
 		Assert.Empty(Exceptions);
 	}

@@ -59,6 +59,8 @@ public class SteakHouseResultsTests : GameTest
 			// A new start: the saved unlocks are shown before any level is played, and the bought grill cooks.
 			Commands.Start(true, prefsFile);
 			Output.Clear();
+			PlayerPrefs.SetInt("BBQ Unlocked", 1);
+			PlayerPrefs.SetInt(Constants.totalCoins, 100);
 			Run("click Play", "wait 1.5");
 			Assert.Equal("Potato", Find("Potato Slot/Potato").GetComponent<Image>().sprite.name);
 			Assert.False(Locked("Vege Grid 3"));
@@ -66,6 +68,12 @@ public class SteakHouseResultsTests : GameTest
 			Assert.True(Locked("Steak Grid 3"));
 			Run("click Level 1", "click Play", "drag Potato Slot/Potato -> Vege Grid 3");
 			Assert.True(GrillOf("Vege Grid 3").isFilled);
+
+			// A locked espetada grill sends the espetada back; bought, it takes and cooks it.
+			Run("drag BBQ Slot/BBQ -> Espetada Grill 2");
+			Assert.False(GrillOf("Espetada Grill 2 Stand").isFilled);
+			Run("tap Espetada Grill 2", "click OK", "wait 1", "drag BBQ Slot/BBQ -> Espetada Grill 2");
+			Assert.True(GrillOf("Espetada Grill 2 Stand").isFilled);
 			Assert.Empty(Exceptions);
 		}
 		finally
@@ -202,6 +210,7 @@ public class SteakHouseResultsTests : GameTest
 		Assert.False(Find("GameManager").GetComponent<GameManager>().isTimeOut);
 		Assert.True(Find("Level Fail Dialogue").activeSelf);
 		Assert.False(Find("Level Complete Dialogue").activeSelf);
+		Assert.Equal("0", Text("Level Fail/Stats/Customers/Served"));   // the paid count
 		Assert.Equal(0, PlayerPrefs.GetInt(Constants.currentLevel, 0));
 	}
 }
