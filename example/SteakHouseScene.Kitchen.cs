@@ -301,21 +301,22 @@ public static partial class SteakHouseScene
 
 			if (locked)
 			{
+				var lockGo = go;
 				if (kind == 2)
 				{
-					go = Img(name, go, "Locked Grill").gameObject;
-					At(go, x, y);
-					Add<ItemSpecifications>(go).isGrill = true;
-					Add<Grill>(go).espetadaGrill = true;
+					lockGo = Img(name, go, "Locked Grill").gameObject;
+					At(lockGo, x, y);
+					Add<ItemSpecifications>(lockGo).isGrill = true;
+					Add<Grill>(lockGo).espetadaGrill = true;
 				}
-				var unlock = Add<UnlockThings>(go);
+				var unlock = Add<UnlockThings>(lockGo);
 				unlock.unlockThingsManager = gm.unlockThingManager;
 				unlock.popUpSound = Sound("Pop Up");
 				unlock.itemUnlockSound = Sound("Item Unlock");
 				unlock.popUpSource = sound;
-				unlockables[name] = go;
+				unlockables[name] = lockGo;
 			}
-			all.Add(grill.gameObject);
+			all.Add(go);
 		}
 
 		for (int i = 0; i < 3; i++)
