@@ -285,8 +285,7 @@ public static partial class FastFoodScene
 		BuildShop(canvas, ui);
 	}
 
-	// The upgrade shop: equipment and ingredient tabs, one row per item (button, price, three dots);
-	// prices are negative amounts, as UpGradeManager adds them to the coins.
+	// The upgrade shop: equipment and ingredient tabs, one row per item (button, price, three dots).
 	static void BuildShop(GameObject canvas, UiManagerFF ui)
 	{
 		var shops = Obj("Shop Managers");
@@ -317,22 +316,22 @@ public static partial class FastFoodScene
 		}
 
 		var e = up.equipmentMenu;
-		up.grillUpdatePrices = new[] { -100, -150, -200 };
+		up.grillUpdatePrices = new[] { 100, 150, 200 };
 		(up.grillPrice, up.grillUpgradeButton, up.grillUpgradeDOts) = Row(e, "Grill", "Grill", true, up.grillUpdatePrices);
-		up.juiceMachineUpdatePrices = new[] { -100, -150, -200 };
+		up.juiceMachineUpdatePrices = new[] { 100, 150, 200 };
 		(up.juiceMachinePRice, up.juiceMachineUpgradeButton, up.juiceMachineUpgradeDots) = Row(e, "Juice Machine", "Juice Machine", true, up.juiceMachineUpdatePrices);
-		up.platePrices = new[] { -80, -120, -160 };
+		up.platePrices = new[] { 80, 120, 160 };
 		(up.platePrice, up.plateUpgradeButton, up.plateUpgradeDots) = Row(e, "Plate", "Plate", true, up.platePrices);
-		up.friesMachinePrices = new[] { -100, -150, -200 };
+		up.friesMachinePrices = new[] { 100, 150, 200 };
 		(up.friesMachinePrice, up.friesUpgradeButton, up.friesMachineUpgradeDots) = Row(e, "Fries Machine", "Fires Machine", true, up.friesMachinePrices);
 		var g = up.ingredientMenu;
-		up.burgerUpdatePrices = new[] { -60, -90, -120 };
+		up.burgerUpdatePrices = new[] { 60, 90, 120 };
 		(up.burgerPrice, up.burgerUpgradeButton, up.burgerUpgradeDots) = Row(g, "Burger", "Burger", false, up.burgerUpdatePrices);
-		up.hotDogUpdatePrices = new[] { -60, -90, -120 };
+		up.hotDogUpdatePrices = new[] { 60, 90, 120 };
 		(up.hotDogPrice, up.hotDogUpgradeButton, up.hotDogUpgradeDots) = Row(g, "Hot Dog", "HotDog", false, up.hotDogUpdatePrices);
-		up.juiceUpdatePrices = new[] { -50, -75, -100 };
+		up.juiceUpdatePrices = new[] { 50, 75, 100 };
 		(up.juicePrice, up.juiceUpgradeButton, up.juiceUpgradeDots) = Row(g, "Juice", "Juice", false, up.juiceUpdatePrices);
-		up.firesUpdatePrices = new[] { -50, -75, -100 };
+		up.firesUpdatePrices = new[] { 50, 75, 100 };
 		(up.friesPrice, up.firesUpgradeButton, up.friesUpgradeDots) = Row(g, "Fries", "Fries", false, up.firesUpdatePrices);
 
 		Btn("Close Shop", menu, up.CloseUpgradeMenun);

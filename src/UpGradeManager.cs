@@ -140,18 +140,18 @@ public class UpGradeManager : MonoBehaviour
                 // 0. Each press moves up one level: going from level k to k+1 applies
                 // grillUpdatePrices[k], and the label then shows index k+1. For example, at level
                 // 1 a press applies index 1 and the label changes to index 2.
-                if (PlayerPrefs.GetInt("GrillUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("GrillUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= grillUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("GrillUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + grillUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - grillUpdatePrices[0]);
                     grillPrice.text = (grillUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     grillUpgradeDOts[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("GrillUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("GrillUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= grillUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("GrillUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + grillUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - grillUpdatePrices[1]);
                     grillPrice.text = (grillUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     // All lower dots are set again, not only the new one, so the row is correct
@@ -159,10 +159,10 @@ public class UpGradeManager : MonoBehaviour
                     grillUpgradeDOts[0].sprite = greenDotSprite;
                     grillUpgradeDOts[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("GrillUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("GrillUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= grillUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("GrillUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + grillUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - grillUpdatePrices[2]);
                     // Level 3 is the cap. The price label is cleared and the button hidden, so
                     // index 3 of the price array is never read.
                     grillPrice.text = string.Empty;
@@ -181,27 +181,27 @@ public class UpGradeManager : MonoBehaviour
                 // The key is spelled "JuiceMahineUpgrade" and must match exactly here and in
                 // EquipmentStartUpGradeController. Renaming it would send saved progress back to
                 // level 0.
-                if (PlayerPrefs.GetInt("JuiceMahineUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= 0)
+                if (PlayerPrefs.GetInt("JuiceMahineUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= juiceMachineUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("JuiceMahineUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceMachineUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceMachineUpdatePrices[0]);
                     juiceMachinePRice.text = (juiceMachineUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceMachineUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("JuiceMahineUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("JuiceMahineUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= juiceMachineUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("JuiceMahineUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceMachineUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceMachineUpdatePrices[1]);
                     juiceMachinePRice.text = (juiceMachineUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceMachineUpgradeDots[0].sprite = greenDotSprite;
                     juiceMachineUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("JuiceMahineUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("JuiceMahineUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= juiceMachineUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("JuiceMahineUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceMachineUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceMachineUpdatePrices[2]);
                     juiceMachinePRice.text = string.Empty;
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceMachineUpgradeButton.SetActive(false);
@@ -215,27 +215,27 @@ public class UpGradeManager : MonoBehaviour
                 }
                 break;
             case "Plate":
-                if (PlayerPrefs.GetInt("PlateUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("PlateUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= platePrices[0])
                 {
                     PlayerPrefs.SetInt("PlateUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + platePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - platePrices[0]);
                     platePrice.text = (platePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     plateUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("PlateUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= 0)
+                else if(PlayerPrefs.GetInt("PlateUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= platePrices[1])
                 {
                     PlayerPrefs.SetInt("PlateUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + platePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - platePrices[1]);
                     platePrice.text = (platePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     plateUpgradeDots[0].sprite = greenDotSprite;
                     plateUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("PlateUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("PlateUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= platePrices[2])
                 {
                     PlayerPrefs.SetInt("PlateUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + platePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - platePrices[2]);
                     platePrice.text = string.Empty;
                     plateUpgradeButton.SetActive(false);
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
@@ -251,27 +251,27 @@ public class UpGradeManager : MonoBehaviour
             // The case label is "Fires Machine" and must match the string the button passes. An
             // unmatched name falls to default and does nothing.
             case "Fires Machine":
-                if (PlayerPrefs.GetInt("FriesMachineUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("FriesMachineUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= friesMachinePrices[0])
                 {
                     PlayerPrefs.SetInt("FriesMachineUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + friesMachinePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - friesMachinePrices[0]);
                     friesMachinePrice.text = (friesMachinePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     friesMachineUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("FriesMachineUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("FriesMachineUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= friesMachinePrices[1])
                 {
                     PlayerPrefs.SetInt("FriesMachineUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + friesMachinePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - friesMachinePrices[1]);
                     friesMachinePrice.text = (friesMachinePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     friesMachineUpgradeDots[0].sprite = greenDotSprite;
                     friesMachineUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("FriesMachineUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("FriesMachineUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= friesMachinePrices[2])
                 {
                     PlayerPrefs.SetInt("FriesMachineUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + friesMachinePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - friesMachinePrices[2]);
                     friesMachinePrice.text = string.Empty;
                     // This case hides friesUpgradeButton, while the "Fries" ingredient case hides
                     // firesUpgradeButton. Keep the inspector wiring in step with that pairing.
@@ -300,27 +300,27 @@ public class UpGradeManager : MonoBehaviour
         switch (itemName)
         {
             case "Burger":
-                if (PlayerPrefs.GetInt("BurgerUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("BurgerUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= burgerUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("BurgerUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + burgerUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - burgerUpdatePrices[0]);
                     burgerPrice.text = (burgerUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     burgerUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("BurgerUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("BurgerUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= burgerUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("BurgerUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + burgerUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - burgerUpdatePrices[1]);
                     burgerPrice.text = (burgerUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     burgerUpgradeDots[0].sprite = greenDotSprite;
                     burgerUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("BurgerUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("BurgerUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= burgerUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("BurgerUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + burgerUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - burgerUpdatePrices[2]);
                     burgerPrice.text = string.Empty;
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     burgerUpgradeButton.SetActive(false);
@@ -334,27 +334,27 @@ public class UpGradeManager : MonoBehaviour
                 }
                 break;
             case "HotDog":
-                if (PlayerPrefs.GetInt("HotDogUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("HotDogUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= hotDogUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("HotDogUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + hotDogUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - hotDogUpdatePrices[0]);
                     hotDogPrice.text = (hotDogUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     hotDogUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("HotDogUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("HotDogUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= hotDogUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("HotDogUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + hotDogUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - hotDogUpdatePrices[1]);
                     hotDogPrice.text = (hotDogUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     hotDogUpgradeDots[0].sprite = greenDotSprite;
                     hotDogUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("HotDogUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("HotDogUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= hotDogUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("HotDogUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + hotDogUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - hotDogUpdatePrices[2]);
                     hotDogPrice.text = string.Empty;
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     hotDogUpgradeButton.SetActive(false);
@@ -368,27 +368,27 @@ public class UpGradeManager : MonoBehaviour
                 }
                 break;
             case "Juice":
-                if (PlayerPrefs.GetInt("JuiceUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= 0)
+                if (PlayerPrefs.GetInt("JuiceUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= juiceUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("JuiceUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceUpdatePrices[0]);
                     juicePrice.text = (juiceUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("JuiceUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("JuiceUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= juiceUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("JuiceUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceUpdatePrices[1]);
                     juicePrice.text = (juiceUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceUpgradeDots[0].sprite = greenDotSprite;
                     juiceUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("JuiceUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= 0)
+                else if(PlayerPrefs.GetInt("JuiceUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= juiceUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("JuiceUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + juiceUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - juiceUpdatePrices[2]);
                     juicePrice.text = string.Empty;
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     juiceUpgradeButton.SetActive(false);
@@ -402,27 +402,27 @@ public class UpGradeManager : MonoBehaviour
                 }
                 break;
             case "Fries":
-                if (PlayerPrefs.GetInt("FriesUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                if (PlayerPrefs.GetInt("FriesUpgrade") == 0 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= firesUpdatePrices[0])
                 {
                     PlayerPrefs.SetInt("FriesUpgrade", 1);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + firesUpdatePrices[0]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - firesUpdatePrices[0]);
                     friesPrice.text = (firesUpdatePrices[1].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     friesUpgradeDots[0].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("FriesUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= 0)
+                else if(PlayerPrefs.GetInt("FriesUpgrade") == 1 && PlayerPrefs.GetInt(Constants.totalCoinsFF) >= firesUpdatePrices[1])
                 {
                     PlayerPrefs.SetInt("FriesUpgrade", 2);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + firesUpdatePrices[1]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - firesUpdatePrices[1]);
                     friesPrice.text = (firesUpdatePrices[2].ToString());
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     friesUpgradeDots[0].sprite = greenDotSprite;
                     friesUpgradeDots[1].sprite = greenDotSprite;
                 }
-                else if(PlayerPrefs.GetInt("FriesUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= 0)
+                else if(PlayerPrefs.GetInt("FriesUpgrade") == 2 && PlayerPrefs.GetInt(Constants.totalCoinsFF)>= firesUpdatePrices[2])
                 {
                     PlayerPrefs.SetInt("FriesUpgrade", 3);
-                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) + firesUpdatePrices[2]);
+                    PlayerPrefs.SetInt(Constants.totalCoinsFF, PlayerPrefs.GetInt(Constants.totalCoinsFF) - firesUpdatePrices[2]);
                     friesPrice.text = string.Empty;
                     CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
                     firesUpgradeButton.SetActive(false);

@@ -215,7 +215,7 @@ public class FastFoodShopTests : GameTest
 			Assert.Equal(1, PlayerPrefs.GetInt("GrillUpgrade"));
 			Assert.Equal(900, Coins);
 			Assert.Equal("900", CoinsText);
-			Assert.Equal("-150", Text("Grill Price"));
+			Assert.Equal("150", Text("Grill Price"));
 			Assert.Equal(new[] { "Green Dot", "Grey Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Grill Dot " + k)));
 			Run("click Upgrade Grill", "click Upgrade Grill");
 			Assert.Equal(3, PlayerPrefs.GetInt("GrillUpgrade"));
@@ -229,16 +229,16 @@ public class FastFoodShopTests : GameTest
 			Assert.Equal(130, Coins);
 			Assert.All(new[] { "JuiceMahineUpgrade", "FriesMachineUpgrade", "BurgerUpgrade", "HotDogUpgrade", "JuiceUpgrade", "FriesUpgrade" },
 				k => Assert.Equal(1, PlayerPrefs.GetInt(k)));
-			Assert.Equal("-90", Text("Hot Dog Price"));
+			Assert.Equal("90", Text("Hot Dog Price"));
 
-			// An upgrade is bought while the coins are not below 0 (prices are added), then no more.
-			Run("click Equipment", "click Upgrade Plate", "click Upgrade Plate");
-			Assert.Equal(2, PlayerPrefs.GetInt("PlateUpgrade"));
-			Assert.Equal(-70, Coins);
+			// An upgrade is bought while the coins cover its price (80), then no more (120 > 50).
+			Run("click Equipment", "click Upgrade Plate");
+			Assert.Equal(1, PlayerPrefs.GetInt("PlateUpgrade"));
+			Assert.Equal(50, Coins);
 			Assert.False(Find("Not Enough Coins").activeSelf);
 			Run("click Upgrade Plate");
-			Assert.Equal(2, PlayerPrefs.GetInt("PlateUpgrade"));
-			Assert.Equal(-70, Coins);
+			Assert.Equal(1, PlayerPrefs.GetInt("PlateUpgrade"));
+			Assert.Equal(50, Coins);
 			Assert.True(Find("Not Enough Coins").activeSelf);
 			Run("click Not Enough Coins/OK");
 			Assert.False(Find("Not Enough Coins").activeSelf);
@@ -248,7 +248,7 @@ public class FastFoodShopTests : GameTest
 			Assert.Equal(4f, Constants.cookingfTimeOfSteak);
 			Assert.Equal(6f, Constants.glassFillingTime);
 			Assert.Equal(8f, Constants.cookingfTimeOfFries);
-			Assert.Equal(15, LockManager.Instance.rewardBonus(true, false, false, false));   // burger level 1 + plate level 2, 5 coins a level
+			Assert.Equal(10, LockManager.Instance.rewardBonus(true, false, false, false));   // burger level 1 + plate level 1, 5 coins a level
 
 			// A new start of the game reads the saved levels.
 			Commands.Start(false, prefs);
@@ -256,10 +256,10 @@ public class FastFoodShopTests : GameTest
 			Run("click Play", "wait 1", "click Shop");
 			Assert.Equal(4f, Constants.cookingfTimeOfSteak);
 			Assert.False(Find("Upgrade Grill").activeSelf);
-			Assert.Equal("-160", Text("Plate Price"));
-			Assert.Equal(new[] { "Green Dot", "Green Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Plate Dot " + k)));
-			Assert.Equal("-75", Text("Fries Price"));
-			Assert.Equal("-70", CoinsText);
+			Assert.Equal("120", Text("Plate Price"));
+			Assert.Equal(new[] { "Green Dot", "Grey Dot", "Grey Dot" }, new[] { 1, 2, 3 }.Select(k => Sprite("Plate Dot " + k)));
+			Assert.Equal("75", Text("Fries Price"));
+			Assert.Equal("50", CoinsText);
 			Assert.Empty(Exceptions);
 		}
 		finally
