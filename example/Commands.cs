@@ -149,18 +149,23 @@ public static class Commands
 	/// <summary>Press A, move the pointer from A's position to B's over a few frames (OnDrag each), release.</summary>
 	static void Drag(string rest)
 	{
-		int arrow = rest.IndexOf("->", StringComparison.Ordinal);
-		if (arrow < 0) { Say("usage: drag <object> -> <object>"); return; }
-		var a = Need(rest.Substring(0, arrow).Trim(), true);
+		var parts = rest.Split("->");
+		if (parts.Length < 2) { Say("usage: drag <object> -> <object>"); return; }
+		var a = Need(parts[0].Trim(), true);
 		if (a == null) return;
-		var b = Need(rest.Substring(arrow + 2).Trim(), false);
-		if (b == null) return;
+		var over = new List<GameObject>();
+		foreach (var part in parts.Skip(1))
+		{
+			var b = Need(part.Trim(), false);
+			if (b == null) return;
+			over.Add(b);
+		}
 		var drag = Handler<IDragHandler>(a) ?? Handler<IBeginDragHandler>(a);
 		var down = Handler<IPointerDownHandler>(a);
 		if (drag == null && down == null) { Say(PathOf(a) + " can not be dragged"); return; }
-		Say("drag " + PathOf(a) + " -> " + PathOf(b));
+		Say("drag " + PathOf(a) + " -> " + string.Join(" -> ", over.Select(PathOf)));
 
-		Vector3 from = a.transform.position, to = b.transform.position;
+		Vector3 from = a.transform.position;
 		Input.mousePosition = from;
 		var e = Pointer(from);
 		e.pointerPress = down; e.pointerDrag = drag;
@@ -168,14 +173,20 @@ public static class Commands
 		Player.Frame();
 		e.dragging = true;
 		Send<IBeginDragHandler>(drag, h => h.OnBeginDrag(e));
-		for (int i = 1; i <= DragSteps; i++)
+		// Over each named object in turn; the last is where it is let go.
+		foreach (var b in over)
 		{
-			var p = Vector3.Lerp(from, to, i / (float)DragSteps);
-			e.delta = (Vector2)(p - (Vector3)e.position);
-			e.position = p;
-			Input.mousePosition = p;
-			Send<IDragHandler>(drag, h => h.OnDrag(e));
-			Player.Frame();
+			Vector3 to = b.transform.position;
+			for (int i = 1; i <= DragSteps; i++)
+			{
+				var p = Vector3.Lerp(from, to, i / (float)DragSteps);
+				e.delta = (Vector2)(p - (Vector3)e.position);
+				e.position = p;
+				Input.mousePosition = p;
+				Send<IDragHandler>(drag, h => h.OnDrag(e));
+				Player.Frame();
+			}
+			from = to;
 		}
 		Send<IPointerUpHandler>(Handler<IPointerUpHandler>(a), h => h.OnPointerUp(e));
 		e.dragging = false;

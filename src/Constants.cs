@@ -67,7 +67,7 @@ public class Constants
     public static string tappedOnFryer = "tappedOnFryer";
     public static string tappedOnBurger = "tappedOnBurger";
     public static string DragFriesOnOrder = "DragFriesOnOrders";
-    public static string pattyCookedDropOnPlate = "DragFriesOnOrders";
+    public static string pattyCookedDropOnPlate = "pattyCookedDropOnPlate";
     public static string dragAndDropPlateOnOrder = "dragAndDropPlateOnOrder";
     //Totorial for Upper Vegees Tubes
     public static string steakTotrial = "SteakTotorial";

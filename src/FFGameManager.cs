@@ -313,12 +313,14 @@ public class FFGameManager : MonoBehaviour {
 	//-----------using ienumerators here---------
 	IEnumerator loadSecondCutomer(int time){
 		yield return new WaitForSeconds (time);
+		if (customerCounter >= totalCustomers) yield break;
 		int randomNumber=Random.Range(0,randomNumberForSelectOrder);
 		customerCounter++;
 		orderManagerFF.loadOrderOM(JsonDataHandler.orderDataFF["Orders List"][randomNumber],1);
 	}
 	IEnumerator loadThirdCutomer(int time){
 		yield return new WaitForSeconds (time);
+		if (customerCounter >= totalCustomers) yield break;
 		int randomNumber=Random.Range(0,randomNumberForSelectOrder);
 		customerCounter++;
 		orderManagerFF.loadOrderOM(JsonDataHandler.orderDataFF["Orders List"][randomNumber],2);
@@ -328,6 +330,7 @@ public class FFGameManager : MonoBehaviour {
 	}
 	IEnumerator loadForthCutomer(int time){
 		yield return new WaitForSeconds (time);
+		if (customerCounter >= totalCustomers) yield break;
 		int randomNumber=Random.Range(0,randomNumberForSelectOrder);
 		customerCounter++;
 		orderManagerFF.loadOrderOM(JsonDataHandler.orderDataFF["Orders List"][randomNumber],3);
@@ -347,7 +350,7 @@ public class FFGameManager : MonoBehaviour {
 	/// unless ads were removed, and ConsoliAds is used when Kidoz has none loaded.
 	/// </summary>
 	void Update(){
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Time.timeScale = 1;
 			Application.LoadLevel (0);
 			if (PlayerPrefs.GetInt ("RemoveAds") == 0) {

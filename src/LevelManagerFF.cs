@@ -70,9 +70,8 @@ public class LevelManagerFF : MonoBehaviour
                 }
             }
             // The highest unlocked level is the one not yet played. The loop already marked it
-            // played, so the mark is cleared here. This is skipped at 49 and 50, where i passes
-            // 49.
-            if (i < 50)
+            // played, so the mark is cleared here. This is skipped at 50, where i - 1 passes 49.
+            if (i - 1 < 50)
             {
                 levels[i - 1].GetComponent<LevelFF>().levelIsPlayed = false;
             }

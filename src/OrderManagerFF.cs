@@ -74,7 +74,7 @@ public class OrderManagerFF : MonoBehaviour
                                             // order again.
                                             orders[j].GetComponent<OrderTriggerFF>().isEnterOtherItem = false;
                                             ffGameManager.setTriggerOfGameManager = 2;// 2 means true for that variable true means order has served
-                                            break;
+                                            return;
                                         }
                                     }
                                     else
@@ -121,7 +121,7 @@ public class OrderManagerFF : MonoBehaviour
                                             Destroy(dropedItemForServeOrder);
                                             orders[j].GetComponent<OrderTriggerFF>().isEnterOtherItem = false;
                                             ffGameManager.setTriggerOfGameManager = 2;
-                                            break;
+                                            return;
 
                                         }
                                     }
@@ -143,7 +143,7 @@ public class OrderManagerFF : MonoBehaviour
                 else if (dropedItemForServeOrder.GetComponent<ItemSpecificationsFF>().isColdDrink)
                 {
 
-                    // Drinks and fries match on the object name alone. The break ends the order
+                    // Drinks and fries match on the object name alone. The return ends the order
                     // search, so the served result of 2 stays set.
                     if (dropedItemForServeOrder.GetComponent<ItemSpecificationsFF>().name == orders[j].GetComponent<OrderFF>().coldDrink)
                     {
@@ -153,7 +153,7 @@ public class OrderManagerFF : MonoBehaviour
                         Destroy(dropedItemForServeOrder);
                         orders[j].GetComponent<OrderTriggerFF>().isEnterOtherItem = false;
                         ffGameManager.setTriggerOfGameManager = 2;
-                        break;
+                        return;
 
                     }
 
@@ -169,14 +169,14 @@ public class OrderManagerFF : MonoBehaviour
                         Destroy(dropedItemForServeOrder);
                         orders[j].GetComponent<OrderTriggerFF>().isEnterOtherItem = false;
                         ffGameManager.setTriggerOfGameManager = 2;
-                        break;
+                        return;
 
                     }
 
 
                 }
             }
-            // Any order checked without a break marks the drop as not served.
+            // A drop that served no order is marked not served.
             ffGameManager.setTriggerOfGameManager = 3;
         }
     }

@@ -386,12 +386,10 @@ public class PlateFF : MonoBehaviour
                     // and patty, j is 3, so the vegetable goes to adjustment 2 and the bun to 3.
                     for (int j = 0; j < 6; j++)
                     {
-                        // The sound plays once per slot checked, so it can repeat until an empty
-                        // slot is found.
-                        if(isSoundOn)
-                            itemPlaceSource.PlayOneShot(itemPlaceSound, 1f);                                                                            //play the sound for the 1 time.
                         if (placedItems[j] == null)                                                                                                    //loop is for checking null item space.
                         {
+                            if(isSoundOn)
+                                itemPlaceSource.PlayOneShot(itemPlaceSound, 1f);                                                                        //play the sound for the 1 time.
 
                             isGeneralized = true;                                                                                                       //setting the feasibility on putting true
                             isBurgerItemPlaced[i] = true;                                                                                                //setting the item placement bool for filling of the burger with its item.

@@ -33,8 +33,8 @@ public class TrashFF : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Opens the lid (trashLids[0]) and arms the bin. Only an exit by a cooked or burned item
-	/// closes it again.
+	/// Opens the lid (trashLids[0]) and arms the bin. An exit by the same kinds of item closes it
+	/// again.
 	/// </summary>
 	public void OnTriggerEnter2D(Collider2D other){
 		
@@ -60,7 +60,7 @@ public class TrashFF : MonoBehaviour {
 	
 	public void OnTriggerExit2D(Collider2D other){
 		if (other.transform.name != "cake plate") {
-			if (other.GetComponent<ItemSpecificationsFF> ().isCooked || other.GetComponent<ItemSpecificationsFF> ().isBurned) {
+			if (other.GetComponent<ItemSpecificationsFF> ().isCooked || other.GetComponent<ItemSpecificationsFF> ().isBurned || other.GetComponent<ItemSpecificationsFF> ().isPlate == true) {
 				transform.GetComponent<Image> ().sprite = trashLids [1];
 				isTrashTrigger = false;
 			}

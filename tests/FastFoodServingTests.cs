@@ -52,9 +52,10 @@ public class FastFoodServingTests : GameTest
 	[Fact]
 	public void Served_parts_tick_off_a_full_order_pays_and_frees_its_slots_and_the_next_customer_comes()
 	{
-		EnterLevel(4, (Constants.currentLevelFF, 3));   // 4 customers: slot 4 comes at 30 s
+		EnterLevel(7, (Constants.currentLevelFF, 6));   // 5 customers: slot 4 comes at 30 s
 		Run(ServeFirstCustomer);
-		// The burger plate ticks its part off; the customer waits for the hot dog.
+		// The burger plate ticks its part off and the hub reads it as served; the customer waits for the hot dog.
+		Assert.Equal(2, Find("GameManager").GetComponent<FFGameManager>().setTriggerOfGameManager);
 		Assert.Empty(Order(1).burgerDataInfo);
 		Assert.False(Find("Order 1/Bubble/Burger").activeSelf);
 		Assert.True(Order(1).isOrderRunning);
@@ -141,6 +142,12 @@ public class FastFoodServingTests : GameTest
 		Assert.Null(Find("Cooking/Patty"));
 		Assert.Equal("Bin Closed", Sprite("Bin"));
 
+		// A plate taken over the bin and away is not thrown when let go elsewhere.
+		Run("drag Plates/Burger Slot 1 -> Bin -> Fryer", "wait 1");
+		Assert.Equal(-10, Pref(Constants.totalCoinsFF));
+		Assert.True(Slot("Burger Slot 1").isPlatePlaced);
+		Assert.Equal("Bin Closed", Sprite("Bin"));
+
 		Run("drag Plates/Burger Slot 1 -> Bin", "wait 1");
 		Assert.Equal(-20, Pref(Constants.totalCoinsFF));
 		Assert.Null(Find("Plates/Burger Slot 1"));
@@ -160,6 +167,7 @@ public class FastFoodServingTests : GameTest
 	{
 		EnterLevel(1);
 		Run(ServeWholeLevel);
+		Assert.False(Order(3).isOrderRunning);            // slot 1 was paid before 20 s, so no third timed customer
 		Assert.True(Find("Level Complete Dialogue").activeSelf);
 		Assert.False(Find("Level Fail Dialogue").activeSelf);
 		Assert.All(new[] { 1, 2, 3 }, s => Assert.Equal("Star Full", Sprite("Level Complete/Star " + s)));
