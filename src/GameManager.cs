@@ -494,6 +494,7 @@ public void checkAcheivements()
     IEnumerator loadSecondCutomer(int time)
     {
         yield return new WaitForSeconds(time);
+        if (customerCounter >= totalCustomers) yield break;
         int randomOrderNumber = Random.Range(0, randomNumberForSelectOrder);
         customerCounter++;
 
@@ -504,6 +505,7 @@ public void checkAcheivements()
     IEnumerator loadThirdCutomer(int time)
     {
         yield return new WaitForSeconds(time);
+        if (customerCounter >= totalCustomers) yield break;
         int randomOrderNumber = Random.Range(0, randomNumberForSelectOrder);
         customerCounter++;
         

@@ -456,6 +456,10 @@ public class Grill : MonoBehaviour
 
         opacityRatioTochangeImage = 0f;
 
+        // Only one glow chain runs: the one of the item cooked before is stopped.
+        if (espetadaCoroutines[2] != null) StopCoroutine(espetadaCoroutines[2]);
+        if (espetadaCoroutines[3] != null) StopCoroutine(espetadaCoroutines[3]);
+
         changeOpacityOfEspetadaGrillDec(2f);
 
         makeCloneForTextAnimation();
@@ -627,7 +631,7 @@ public class Grill : MonoBehaviour
         {
             smokeClone.transform.localScale = new Vector3(20f, 20f, 1f);
         }
-        else if (itemOnGrillForCook.GetComponent<ItemSpecifications>().isEspetadaPlate)
+        else if (itemOnGrillForCook.GetComponent<ItemSpecifications>().isBBQ)
         {
             smokeClone.transform.localScale = new Vector3(10f, 1f, 1f);
         }
@@ -764,12 +768,11 @@ public class Grill : MonoBehaviour
         playSteakFirstAnimation();
     }
 
-    IEnumerator waitForAutoTrashItemDelete(float time)
+    IEnumerator waitForAutoTrashItemDelete(float time, GameObject burnedItem)
     {
         yield return new WaitForSeconds(time);
 
-        // Destroys whatever itemOnGrillForCook holds when the delay ends.
-        Destroy(itemOnGrillForCook);
+        Destroy(burnedItem);
 
         trash.GetComponent<Image>().sprite = trashLids[0];
     }
@@ -942,7 +945,7 @@ public class Grill : MonoBehaviour
 
             // The delay lets the 0.3 s LeanTween move finish before the item is destroyed and the
             // lid closes.
-            StartCoroutine(waitForAutoTrashItemDelete(0.5f));
+            StartCoroutine(waitForAutoTrashItemDelete(0.5f, itemOnGrillForCook));
 
             cookFlag = false;
 

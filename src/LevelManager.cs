@@ -70,9 +70,8 @@ public class LevelManager : MonoBehaviour
             } // end of for
 
             // After the loop count is numberOfLevels + 1, so this clears the played flag on the
-            // newest unlocked level. For 19 or 20, count reaches 20 or more and level 19 stays
-            // marked as played.
-            if ( count < 20 )
+            // newest unlocked level. For 20, count - 1 passes 19 and nothing is cleared.
+            if ( count - 1 < 20 )
             {
                 levels[count-1].GetComponent<Level>().levelIsPlayed = false;
             }

@@ -460,6 +460,7 @@ public class Order : MonoBehaviour
     IEnumerator runTimerOfOrder(int time)
     {
         requiredInfoTosendBackForCalculation[0] = time;
+        requiredInfoTosendBackForCalculation[1] = time;
         float timeForCalculation = time;
       while(true)
         {

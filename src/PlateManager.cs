@@ -112,8 +112,7 @@ public class PlateManager : MonoBehaviour
     }
 
     /// <summary>
-    /// There is no break, so an item can be offered to every plate it is over. It goes back only if
-    /// no plate took it.
+    /// The first plate the item is over takes it. It goes back only if no plate took it.
     /// </summary>
     public void placeItemForServeOrderPM(GameObject itemForPlacmentOnOrder)
     {
@@ -127,6 +126,7 @@ public class PlateManager : MonoBehaviour
                 {
                     plates[i].GetComponent<Plate>().placeOrderItemOnPlate(itemForPlacmentOnOrder);
                     placeIsEmpty = true;
+                    break;
                 }
             }
         }

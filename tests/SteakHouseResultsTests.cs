@@ -119,9 +119,14 @@ public class SteakHouseResultsTests : GameTest
 
 		Run("drag Potato Slot/Potato -> Vege Grid 1", "wait 12");
 		Assert.True(GrillOf("Vege Grid 1").isFilled);
-		Run("wait 15");   // cooked after 10 s, burnt 15 s later, then binned
+		Run("wait 13");   // cooked after 10 s, burnt 15 s later, then binned
 		Assert.False(GrillOf("Vege Grid 1").isFilled);
-		Assert.Equal(0, Find("Dragged Items").transform.childCount);
+		Assert.True(Find("Dragged Items/Potato").GetComponent<ItemSpecifications>().isBurned);
+		// A potato put on the freed grill before the burnt one is gone cooks; the burnt one goes.
+		Run("drag Potato Slot/Potato -> Vege Grid 1", "wait 1");
+		Assert.True(GrillOf("Vege Grid 1").isFilled);
+		Assert.Equal(1, Find("Dragged Items").transform.childCount);
+		Assert.False(Find("Dragged Items/Potato").GetComponent<ItemSpecifications>().isBurned);
 		Assert.Equal(170, Coins);
 		Assert.Equal(1, PlayerPrefs.GetInt(Constants.vegiBurnTotrial, 0));
 		Assert.Empty(Exceptions);
