@@ -146,7 +146,7 @@ public static class Commands
 
 	const int DragSteps = 5;
 
-	/// <summary>Press A, move the pointer from A's position to B's over a few frames (OnDrag each), release.</summary>
+	/// <summary>Press A, move the pointer from A's position to B's (then on to C's ...) over a few frames each (OnDrag each), release over the last.</summary>
 	static void Drag(string rest)
 	{
 		var parts = rest.Split("->");
