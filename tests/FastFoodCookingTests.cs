@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 4, the fast-food kitchen's cooking: burger, hot dog, fries, drinks and the tutorial,
+/// The fast-food kitchen's cooking: burger, hot dog, fries, drinks and the tutorial,
 /// each played with typed lines from the menu into level 1.
 /// </summary>
 public class FastFoodCookingTests : GameTest

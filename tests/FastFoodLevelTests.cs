@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 3: the fast-food level select, customers who come with orders, and the back key.</summary>
+/// <summary>The fast-food level select, customers who come with orders, and the back key.</summary>
 public class FastFoodLevelTests : GameTest
 {
 	/// <summary>Default build, menu's Play, into the kitchen.</summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 5, the fast-food kitchen's serving: orders ticked off and paid, the bin, and the results
+/// The fast-food kitchen's serving: orders ticked off and paid, the bin, and the results
 /// screens, each played with typed lines from the menu. Random is seeded 0, so the same orders
 /// come each run (level 1 or 3 with nothing bought: slot 1 burger + hot dog, then burger + hot dog
 /// again when it is paid before 20 s, slot 2 hot dog + fries at 20 s, slot 3 hot dog + fries at 25 s).

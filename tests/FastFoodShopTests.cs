@@ -5,7 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issues 6 and 7: pause, power-ups, unlocking items, the upgrade shop, video rewards and in-app purchases.</summary>
+/// <summary>Pause, power-ups, unlocking items, the upgrade shop, video rewards and in-app purchases.</summary>
 public class FastFoodShopTests : GameTest
 {
 	/// <summary>Menu's Play into the kitchen with that many coins (and not the first launch, which zeroes them).</summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 9: cooking, plating and serving, the bin and the tutorial of the steak house.</summary>
+/// <summary>Cooking, plating and serving, the bin and the tutorial of the steak house.</summary>
 public class SteakHouseKitchenTests : GameTest
 {
 	/// <summary>Steak-house build, into the kitchen with these saved prefs (key, value).</summary>
@@ -24,8 +24,6 @@ public class SteakHouseKitchenTests : GameTest
 	Grill GrillOf(string name) => Find(name).GetComponent<Grill>();
 	ItemSpecifications Dragged(string name) => Find("Dragged Items/" + name)?.GetComponent<ItemSpecifications>();
 	int Coins => PlayerPrefs.GetInt(Constants.totalCoins, 0);
-
-	// ---- issue 9 ----
 
 	[Fact]
 	public void A_steak_cooks_on_a_steak_grill_turned_half_way_then_can_be_dragged_and_burns_if_left()

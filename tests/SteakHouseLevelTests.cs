@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 8: the steak-house level select, and customers who come with orders.</summary>
+/// <summary>The steak-house level select, and customers who come with orders.</summary>
 public class SteakHouseLevelTests : GameTest
 {
 	/// <summary>Steak-house build, menu's Play, into the kitchen; savedLevel is CurrentLevel if given.</summary>

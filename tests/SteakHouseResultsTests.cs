@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 10: unlocking, power-ups and the results screen of the steak-house kitchen.</summary>
+/// <summary>Unlocking, power-ups and the results screen of the steak-house kitchen.</summary>
 public class SteakHouseResultsTests : GameTest
 {
 	/// <summary>Menu's Play into the steak-house kitchen, with the given prefs saved first.</summary>
