@@ -26,9 +26,9 @@ public class CoinsFF : MonoBehaviour {
 	}
 
 	void Start () {
-		int vibrateValue = PlayerPrefs.GetInt (Constants.soundSource, 1);
+		int soundSource = PlayerPrefs.GetInt (Constants.soundSource, 1);
 
-		if (vibrateValue == 1) {
+		if (soundSource == 1) {
 			isSoundOn = true;
 		} else {
 			isSoundOn = false;

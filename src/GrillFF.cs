@@ -33,9 +33,9 @@ public class GrillFF : MonoBehaviour
 	private void Start()
 	{
 		// Sound defaults to on when no setting is stored. Any value other than 1 turns it off.
-		int x = PlayerPrefs.GetInt(Constants.soundSource, 1);
+		int soundSource = PlayerPrefs.GetInt(Constants.soundSource, 1);
 
-		if (x == 1)
+		if (soundSource == 1)
 		{
 			isSoundOn = true;
 		}

@@ -17,9 +17,9 @@ public class PauseScriptFF : MonoBehaviour {
 	public string animType;
 	
 	void Start(){
-		int vibrateValue =PlayerPrefs.GetInt (Constants.soundSource, 1);
+		int soundSource =PlayerPrefs.GetInt (Constants.soundSource, 1);
 		
-		if (vibrateValue == 1) {
+		if (soundSource == 1) {
 			isSoundOn=true;
 		} else {
 			isSoundOn=false;

@@ -28,9 +28,9 @@ public class Plate : MonoBehaviour
     {
         // Sound defaults to on when no preference has been saved. Only the stored value 1 counts
         // as on.
-        int playerData = PlayerPrefs.GetInt(Constants.soundSource, 1);
+        int soundSource = PlayerPrefs.GetInt(Constants.soundSource, 1);
 
-        if (playerData == 1)
+        if (soundSource == 1)
         {
             isSoundOn = true;
         }

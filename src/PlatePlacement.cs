@@ -20,9 +20,9 @@ public class PlatePlacement : MonoBehaviour
 
     void Start()
     {
-        int playerData = PlayerPrefs.GetInt(Constants.soundSource, 1);
+        int soundSource = PlayerPrefs.GetInt(Constants.soundSource, 1);
 
-        if (playerData == 1)
+        if (soundSource == 1)
         {
             isSoundOn = true;
         }

@@ -24,9 +24,9 @@ void Start () {
 		score=PlayerPrefs.GetInt (Constants.highScoreFF, 0);
 		transform.GetChild (1).GetComponent<Text> ().text = score.ToString ();
 
-		int vibrateValue =PlayerPrefs.GetInt (Constants.soundSource, 1);
+		int soundSource =PlayerPrefs.GetInt (Constants.soundSource, 1);
 		
-		if (vibrateValue == 1) {
+		if (soundSource == 1) {
 			isSoundOn=true;
 		} else {
 			isSoundOn=false;

@@ -38,9 +38,9 @@ public class UiManager : MonoBehaviour {
 	public Coroutine timerCoroutine;
 
 	void Start () {
-		int vibrateValue = PlayerPrefs.GetInt (Constants.soundSource, 1);
+		int soundSource = PlayerPrefs.GetInt (Constants.soundSource, 1);
 
-		if (vibrateValue == 1) {
+		if (soundSource == 1) {
 			isSoundOn = true;
 		} else {
 			isSoundOn = false;
