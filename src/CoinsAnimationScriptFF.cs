@@ -31,8 +31,8 @@ public class CoinsAnimationScriptFF : MonoBehaviour {
 			
 			Animation animation = transform.GetComponent<Animation> ();
 			// The Animation must hold a clip named exactly like this GameObject.
-			string anim = animation [transform.name].name;
-			animation.Play (anim);
+			string clipName = animation [transform.name].name;
+			animation.Play (clipName);
 
 	}
 

@@ -93,11 +93,11 @@ public class ColdDrink : MonoBehaviour
     IEnumerator startFilling(float time)
     {
         float ratioTofillGlass = 0.0f;
-        float ratio2TofillGlass = 1.0f / time;
+        float fillStep = 1.0f / time;
         while (true)
         {
             transform.GetChild(1).GetComponent<Image>().fillAmount = ratioTofillGlass;
-            ratioTofillGlass += ratio2TofillGlass;
+            ratioTofillGlass += fillStep;
             // Counts down one second at a time, and the glass counts as full only when time
             // reaches exactly zero.
             if (time == 0)

@@ -81,11 +81,11 @@ public class ColdDrinkFF : MonoBehaviour
         float ratioTofillGlass = 0;
         // Step per second, e.g. time 4 gives 0.25 and fills 0, 0.25, 0.5, 0.75, 1. A non-integer
         // time never reaches exactly 0 and loops forever.
-        float ratio2TofillGlass = 1 / time;
+        float fillStep = 1 / time;
         while (true)
         {
             transform.GetChild(1).GetComponent<Image>().fillAmount = ratioTofillGlass;
-            ratioTofillGlass = ratioTofillGlass + ratio2TofillGlass;
+            ratioTofillGlass = ratioTofillGlass + fillStep;
             if (time == 0)
             {
                 isGlassFilled = true;

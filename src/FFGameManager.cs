@@ -38,7 +38,7 @@ public class FFGameManager : MonoBehaviour {
 	int miniEarn;
 	public int currentLevel;
 	public int servedCustomers;
-	int temp;
+	int firstOrderIndex;
 	public int levelNumberForAcievement;
 	public bool cameFromLevelComplete;
 	public GameObject sasuageHand;
@@ -49,13 +49,13 @@ public class FFGameManager : MonoBehaviour {
 	/// </summary>
 	void Start(){
 		int settingEnabled=PlayerPrefs.GetInt (Constants.musicSource, 1);
-		int everyThingPurChased2=PlayerPrefs.GetInt(Constants.purchaseEverything,0);
+		int everyThingPurChased=PlayerPrefs.GetInt(Constants.purchaseEverything,0);
 		if(settingEnabled==1){
 			isMusicOn=true;
 		}else{
 			isMusicOn=false;
 		}
-		if(everyThingPurChased2==1){
+		if(everyThingPurChased==1){
 			purchasedEverythingGM();
 		}
 		levelManagerFF.DoActiveLevelSelctionDialogue ();
@@ -112,7 +112,7 @@ public class FFGameManager : MonoBehaviour {
 		// Counted now, although the order itself loads later, so arrivals from orderTerMinatedGM
 		// never pass totalCustomers.
 		customerCounter++;
-		temp = randomNumber;
+		firstOrderIndex = randomNumber;
 		Invoke ("DelayForCoustomerIN", 5f);
 
 
@@ -130,7 +130,7 @@ public class FFGameManager : MonoBehaviour {
 		StartCoroutine (playAnimationOfAdButton (10));
 	}
 	void DelayForCoustomerIN(){
-		orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [temp],0);//this is the loading of First order object
+		orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [firstOrderIndex],0);//this is the loading of First order object
 	}
 	public void checkIfThingsUnlock(){
 		unlockThingsManagerFF.checkIfThingsAreUnlocked ();

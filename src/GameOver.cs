@@ -115,23 +115,23 @@ public class GameOver : MonoBehaviour {
     }
     
     /// <summary>
-    /// Shows half the score, then the full score. With a score of 101, coins is 50, giving 50 then
+    /// Shows half the score, then the full score. With a score of 101, step is 50, giving 50 then
     /// 100, and the final line shows 101 because integer halves can fall short.
     /// </summary>
     IEnumerator runCountingOfScore(float time)
     {
         int score = PlayerPrefs.GetInt(Constants.highScore, 0);
-        int coins = (score / 2);
-        int coun = coins;
+        int step = (score / 2);
+        int shownScore = step;
         for (int i = 0; i < 2; i++)
         {
-            transform.GetChild(4).GetChild(2).GetChild(0).GetComponent<Text>().text = coun.ToString();
-            if (coun >= score)
+            transform.GetChild(4).GetChild(2).GetChild(0).GetComponent<Text>().text = shownScore.ToString();
+            if (shownScore >= score)
             {
 
                 break;
             }
-            coun = coun + coins;
+            shownScore = shownScore + step;
 
             yield return new WaitForSeconds(time);
         }
@@ -199,17 +199,17 @@ public class GameOver : MonoBehaviour {
     IEnumerator runCounting(float time)
     {
         int coins = PlayerPrefs.GetInt(Constants.totalCoins, 0);
-        int coun = coins/20;
-        int coun2 = coun;
+        int step = coins/20;
+        int shownCoins = step;
         for (int i = 0; i < 20; i++)
         {
-            transform.GetChild(3).GetChild(1).GetComponent<Text>().text = coun2.ToString();
-            if (coun2 >= coins)
+            transform.GetChild(3).GetChild(1).GetComponent<Text>().text = shownCoins.ToString();
+            if (shownCoins >= coins)
             {
                 
                 break;
             }
-            coun2 = coun2 + coun;
+            shownCoins = shownCoins + step;
             
             yield return new WaitForSeconds(time);
         }

@@ -195,16 +195,16 @@ public class GameOverFF : MonoBehaviour {
     {
         int highScore = PlayerPrefs.GetInt(Constants.highScoreFF, 0);
 
-        int number = highScore / 2;
-        int n = number;
+        int step = highScore / 2;
+        int shownScore = step;
         for (int i = 0; i < 2; i++)
         {
-            transform.GetChild(4).GetChild(2).GetChild(0).GetComponent<Text>().text = n.ToString();
-            if (n >= highScore)
+            transform.GetChild(4).GetChild(2).GetChild(0).GetComponent<Text>().text = shownScore.ToString();
+            if (shownScore >= highScore)
             {
                 break;
             }
-            n = n + number;
+            shownScore = shownScore + step;
             yield return new WaitForSeconds(time);
         }
     }
@@ -218,16 +218,16 @@ public class GameOverFF : MonoBehaviour {
     {
         int totalCoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
         
-        int number = totalCoins / 20;
-        int n = number;
+        int step = totalCoins / 20;
+        int shownCoins = step;
         for (int i = 0; i < 20; i++)
         {
-            transform.GetChild(3).GetChild(1).GetComponent<Text>().text = n.ToString();
-            if (n >= totalCoins)
+            transform.GetChild(3).GetChild(1).GetComponent<Text>().text = shownCoins.ToString();
+            if (shownCoins >= totalCoins)
             {
                 break;
             }
-            n = n + number;
+            shownCoins = shownCoins + step;
             yield return new WaitForSeconds(time);
         }
 
@@ -292,14 +292,14 @@ public class GameOverFF : MonoBehaviour {
         Animation rateUsDialogueAnimation = rateUsDialogue.GetComponent<Animation>();
         string animationName = rateUsDialogueAnimation["Rate US Down Animation"].name;
         rateUsDialogueAnimation.Play(animationName);
-        StartCoroutine(doOfParentOfRateDialogue());
+        StartCoroutine(hideParentOfRateDialogue());
 
     }
 
     /// <summary>
     /// Waits for the slide-down animation before hiding the parent.
     /// </summary>
-    IEnumerator doOfParentOfRateDialogue()
+    IEnumerator hideParentOfRateDialogue()
     {
         yield return new WaitForSeconds(1f);
         rateUsDialogue.transform.parent.gameObject.SetActive(false);

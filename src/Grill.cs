@@ -337,9 +337,9 @@ public class Grill : MonoBehaviour
     /// </summary>
     public void playSteakFirstAnimation()
     {
-        int i = transparentForSteakImageTouch.GetComponent<ItemSpecifications>().imagesForFirstSteakAnimation.Length;
+        int frameCount = transparentForSteakImageTouch.GetComponent<ItemSpecifications>().imagesForFirstSteakAnimation.Length;
 
-        if (animationimageCounter < i)
+        if (animationimageCounter < frameCount)
         {
             switch (animationimageCounter)
             {
@@ -405,7 +405,7 @@ public class Grill : MonoBehaviour
             }
 
             // After the last frame, the glow is shown again and the second cooking pass begins.
-            if (animationimageCounter == i)
+            if (animationimageCounter == frameCount)
             {
                 if (isSoundOn)
                 {
@@ -885,12 +885,12 @@ public class Grill : MonoBehaviour
 
         if (itemOnGrillForCook.GetComponent<ItemSpecifications>().isSteak)
         {
-            Animation anim_Handler2 = itemOnGrillForCook.GetComponent<Animation>();
+            Animation steakAnim_Handler = itemOnGrillForCook.GetComponent<Animation>();
 
             // Steaks also need a clip named after the grill plus " C".
-            string anim_Name2 = anim_Handler2[transform.name + " C"].name;
+            string steakAnim_Name = steakAnim_Handler[transform.name + " C"].name;
 
-            anim_Handler2.Play(anim_Name2);
+            steakAnim_Handler.Play(steakAnim_Name);
         }       
     }
 

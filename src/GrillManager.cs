@@ -43,7 +43,7 @@ public class GrillManager : MonoBehaviour
     /// </summary>
     public void placeItemOnGrillGrM(GameObject dropedItem)
     {
-        bool flag = false;
+        bool placedOnGrill = false;
         
         for(int i=0;i<grills.Length;i++)
         {
@@ -63,14 +63,14 @@ public class GrillManager : MonoBehaviour
                         // overlapped once it is occupied.
                         grills[i].GetComponent<GrillTriggerScript>().isTrigger = false;
                         grills[i].GetComponent<Grill>().ItemOnGrill(dropedItem);  // grill gets the item and assign it itemForCook
-                        flag = true;
+                        placedOnGrill = true;
                         break;
                     }
                 }
             }
 
         }
-        if (!flag)
+        if (!placedOnGrill)
         {
             gameManager.placeItemOnOriginalPlcaeGM(dropedItem);
         }

@@ -22,11 +22,11 @@ public class JsonDataHandler : MonoBehaviour {
 
         orderData = JsonMapper.ToObject(readerJsonData);
 
-        TextAsset textAssetData2;
+        TextAsset textAssetDataFF;
 
-        textAssetData2 = (TextAsset)Resources.Load("AllDataFF", typeof(TextAsset));
+        textAssetDataFF = (TextAsset)Resources.Load("AllDataFF", typeof(TextAsset));
 
-        readerJsonDataFF = textAssetData2.text.ToString();
+        readerJsonDataFF = textAssetDataFF.text.ToString();
 
         orderDataFF = JsonMapper.ToObject(readerJsonDataFF);
     }

@@ -97,11 +97,11 @@ public class LevelFF : MonoBehaviour {
     /// </summary>
     void StartGame()
     {
-        int[] temp = new int[4];
-        temp[0] = totalCustomers;
-        temp[1] = timeOfLevel;
-        temp[2] = minimumEarning;
-        levelManagerFF.levelSelectedLM(int.Parse(tag), temp);
+        int[] levelInfo = new int[4];
+        levelInfo[0] = totalCustomers;
+        levelInfo[1] = timeOfLevel;
+        levelInfo[2] = minimumEarning;
+        levelManagerFF.levelSelectedLM(int.Parse(tag), levelInfo);
         loadingScreen.transform.GetChild(0).gameObject.GetComponent<TransitionMove>().playReverse();
         loadingScreen.transform.GetChild(1).gameObject.GetComponent<TransitionMove>().playReverse();
         levelManagerFF.StopLevelMusic();

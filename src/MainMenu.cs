@@ -151,10 +151,10 @@ public class MainMenu : MonoBehaviour
         // The parent container must be active for the pop-up animation to be seen.
         store.transform.parent.gameObject.SetActive(true); 
 
-        Animation temp1 = store.GetComponent<Animation>();
+        Animation storeAnimation = store.GetComponent<Animation>();
 
-        string animationclipname = temp1["store pop up"].name;
-        temp1.Play(animationclipname);
+        string animationclipname = storeAnimation["store pop up"].name;
+        storeAnimation.Play(animationclipname);
     }
 
     public void clickOnCrossbutton()
@@ -167,10 +167,10 @@ public class MainMenu : MonoBehaviour
         // afterwards.
         store.transform.parent.gameObject.SetActive(true);
 
-        Animation temp1 = store.GetComponent<Animation>();
+        Animation storeAnimation = store.GetComponent<Animation>();
 
-        string animationclipname = temp1["store pop down"].name;
-        temp1.Play(animationclipname);
+        string animationclipname = storeAnimation["store pop down"].name;
+        storeAnimation.Play(animationclipname);
     }
 
     public void clickOnLeaderBoard()

@@ -329,8 +329,8 @@ public class PlateFF : MonoBehaviour
     /// <summary>
     /// placeKatchupItemOnPlate is called when the katchup is placed on the plate. this is for showing the katchup animation on the plate.
     /// </summary>
-    /// <param name="Katchup"></param>
-    public void placeKatchupItemOnPlate(GameObject Katchup)
+    /// <param name="katchupItem"></param>
+    public void placeKatchupItemOnPlate(GameObject katchupItem)
     {
         this.transform.GetComponent<PlateTriggerScriptFF>().isEnterOtherItem = false;
         if (!isHotDogItemPlaced[3] && isHotDogItemPlaced[1])
@@ -338,17 +338,17 @@ public class PlateFF : MonoBehaviour
             if (isSoundOn)
                 itemPlaceSource.PlayOneShot(saucePlaceSound, 1f);                                                       //play the sound for the 1 time.
 
-            Animation clipForAnimation = Katchup.GetComponent<Animation>();                                             //making the clip reference of the animation to the animation of the katchup
+            Animation clipForAnimation = katchupItem.GetComponent<Animation>();                                         //making the clip reference of the animation to the animation of the katchup
             // Looks up the clip named after this plate, so the ketchup Animation needs one clip
             // per table slot name. A missing name makes the indexer return null.
             string animationName = clipForAnimation[this.transform.name].name;                                          //getting the name of the animtion clip
             clipForAnimation.Play(animationName);                                                                       //playing the animation
-            hotDogInformations[3] = Katchup.GetComponent<ItemSpecificationsFF>().name;                                  //storeing the information
+            hotDogInformations[3] = katchupItem.GetComponent<ItemSpecificationsFF>().name;                              //storeing the information
             isHotDogItemPlaced[3] = true;                                                                               //setting the bool for the placed item.
             // The dropped ketchup is sent off by the animation, and a static copy stays on the
             // plate as the sauce. Its collider and drag script are removed so it cannot be picked
             // up.
-            GameObject katchup = Instantiate(Katchup, hotDogItemAdjustment[3].transform.position, Quaternion.identity);                            //instatiating the clone katchup for giving the impression of the real katchup
+            GameObject katchup = Instantiate(katchupItem, hotDogItemAdjustment[3].transform.position, Quaternion.identity);                        //instatiating the clone katchup for giving the impression of the real katchup
             katchup.GetComponent<Image>().sprite = katchup.GetComponent<ItemSpecificationsFF>().cookImage;                 //setting the image of the clone instance to cooked image.
             katchup.transform.SetParent(this.transform);                                                                   //setting the parecnt to the plate object.
             Destroy(katchup.GetComponent<BoxCollider2D>());                                                                //destroying the collider2d from the phc reference. this is for the avoiding the drag in the katchup
@@ -359,7 +359,7 @@ public class PlateFF : MonoBehaviour
         }
         else
         {
-            plateManagerFF.placeItemOnOriginalPlacePM(Katchup);                                                         //sending back to the original position.
+            plateManagerFF.placeItemOnOriginalPlacePM(katchupItem);                                                     //sending back to the original position.
         }
     }
     /// <summary>
@@ -372,7 +372,7 @@ public class PlateFF : MonoBehaviour
         if (isBurgerItemPlaced[1])
         {
             
-                bool isGeneralized = false;                                                                                                                 //setting the general bool checking.
+                bool isPlaced = false;                                                                                                                      //setting the general bool checking.
                 // Loops over the tag values that count as valid vegetable slots. An item with any
                 // other tag is returned.
                 for (int i = 2; i < 5; i++)                                                                                                            //checking the item names through the tag.
@@ -391,9 +391,9 @@ public class PlateFF : MonoBehaviour
                             if(isSoundOn)
                                 itemPlaceSource.PlayOneShot(itemPlaceSound, 1f);                                                                        //play the sound for the 1 time.
 
-                            isGeneralized = true;                                                                                                       //setting the feasibility on putting true
+                            isPlaced = true;                                                                                                            //setting the feasibility on putting true
                             isBurgerItemPlaced[i] = true;                                                                                                //setting the item placement bool for filling of the burger with its item.
-                            int positionX = j - 1;
+                            int vegiSlot = j - 1;
                             itemCounter++;
                             // Names are written by placement order (itemCounter), not by the tag
                             // slot i. Information order therefore follows the order the items were
@@ -402,8 +402,8 @@ public class PlateFF : MonoBehaviour
                             Destroy(vegiItem.GetComponent<ItemDragFF>());                                                                            //destroying the drag script to avoid the multile placing of that of vegitable item.
                             placedItems[itemCounter] = vegiItem;                                                                                     //inserting the item to the placed array.
                             vegiItem.transform.SetParent(this.transform);                                                                            //setting the parent of the vegi item to plate.
-                            vegiItem.transform.position = burgerItemAdjustment[positionX].transform.position;                                        //setting position to the vegi item as per the bugrer adjustment.
-                            vegiItem.transform.SetSiblingIndex(positionX);                                                                           //setting sibling index position of the vegi item.
+                            vegiItem.transform.position = burgerItemAdjustment[vegiSlot].transform.position;                                         //setting position to the vegi item as per the bugrer adjustment.
+                            vegiItem.transform.SetSiblingIndex(vegiSlot);                                                                            //setting sibling index position of the vegi item.
                             bunCloseClone.transform.position = burgerItemAdjustment[j].transform.position;                                           //changing the bun clone position.
                             bunCloseClone.transform.SetSiblingIndex(j);                                                                              //changing the bun position.
                             break;
@@ -411,7 +411,7 @@ public class PlateFF : MonoBehaviour
                     }
                 }
                 }
-                if (!isGeneralized)
+                if (!isPlaced)
                 {
 
                     plateManagerFF.placeItemOnOriginalPlacePM(vegiItem);

@@ -79,7 +79,7 @@ public class UnlockThings : MonoBehaviour,IPointerClickHandler{
             Debug.Log("Achievemnt 6 unlocked");
         }
     }
-	public void OnPointerClick (PointerEventData eventSystems){
+	public void OnPointerClick (PointerEventData eventData){
 		if(transform.GetComponent<ItemSpecifications>().isGrill && transform.GetComponent<Grill>().espetadaGrill)
 			PlayerPrefs.SetInt(Constants.tapOnEspetadaTotrial, 1);
 		// Only locked grills open the pop-up. The espetada tutorial flag above is set on every
