@@ -52,7 +52,6 @@ public class CakeController : MonoBehaviour,IPointerDownHandler,IBeginDragHandle
         // dragging.
         gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
         transform.GetChild(0).gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
-        Vector3 currentPosition = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().position = startPosition;
     }
     private void OnTriggerEnter2D(Collider2D other)
@@ -72,7 +71,6 @@ public class CakeController : MonoBehaviour,IPointerDownHandler,IBeginDragHandle
                 cakeCounter = cakeCounter + 1;
                 gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
                 transform.GetChild(0).gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
-                Vector3 currentPosition = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 // Child 1 of child 0 of the order must be its cake image; checkIfOrderCompleted
                 // runs after isCakeActive is cleared so it sees the cake delivered.

@@ -7,26 +7,26 @@ public class Constants
 
     //cooking and picking time of items
     // for vegitable 
-    public static float cookingTimeOfVegitable = (float)10;
+    public static float cookingTimeOfVegitable = 10f;
     /// <summary>
     /// Times here are in seconds. ColdDrink counts glassFillingTime down one whole second at a
     /// time, so that value must stay a whole number.
     /// </summary>
-    public static float PickTimeOfVegitable = (float)15;
+    public static float PickTimeOfVegitable = 15f;
 
     //for fries
-    public static float cookingfTimeOfFries = (float)10;
+    public static float cookingfTimeOfFries = 10f;
 
     //for Steak
-    public static float cookingfTimeOfSteak = (float)10;
-    public static float pickTimeOfSteak = (float)15;
+    public static float cookingfTimeOfSteak = 10f;
+    public static float pickTimeOfSteak = 15f;
 
     //espetada
-    public static float cookingfTimeOfEspetada = (float)10;
-    public static float pickTimeOfEspetada = (float)15;
+    public static float cookingfTimeOfEspetada = 10f;
+    public static float pickTimeOfEspetada = 15f;
 
     //filling time of glass 
-    public static float glassFillingTime = (float)7;
+    public static float glassFillingTime = 7f;
 
     public static int coinsRequiredForAutoTrash = 100;
     public static int coinsRequiredForTimeStopOfOrder = 100;

@@ -19,17 +19,17 @@ public class CustomersCountFF : MonoBehaviour {
 	/// </summary>
 	public void setTotalCustomers(int totalCutomersGM){
 		totalCutomers = totalCutomersGM;
-		transform.transform.GetChild (3).GetComponent<Text> ().text = "/" + totalCutomers.ToString ();
+		transform.GetChild (3).GetComponent<Text> ().text = "/" + totalCutomers.ToString ();
 	}
 
 	public void upDateCustomer(int customerNumber){
-		transform.transform.GetChild (2).GetComponent<Text> ().text = customerNumber.ToString();
+		transform.GetChild (2).GetComponent<Text> ().text = customerNumber.ToString();
 	}
 
 
 	public void updateCutomerIcon(int numberForAppearanceOfCutomers){
 		// Loads "c" plus the number from Resources, e.g. 2 loads "c2".
-		transform.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load<Sprite> ("c" + numberForAppearanceOfCutomers.ToString());
+		transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load<Sprite> ("c" + numberForAppearanceOfCutomers.ToString());
 	}
 	
 	void Update () {

@@ -809,7 +809,7 @@ public class Grill : MonoBehaviour
 
         transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
 
-        smokeClone = Instantiate(transform.GetChild(0).GetChild(1).gameObject, transform.GetChild(0).GetChild(1).gameObject.transform.position, Quaternion.identity);
+        smokeClone = Instantiate(transform.GetChild(0).GetChild(1).gameObject, transform.GetChild(0).GetChild(1).position, Quaternion.identity);
 
         smokeClone.transform.SetParent(itemOnGrillForCook.transform);
 
@@ -862,7 +862,7 @@ public class Grill : MonoBehaviour
 
     public void makeCloneForTextAnimation()
     {
-        animTextClone = Instantiate(transform.GetChild(0).GetChild(2).gameObject, transform.GetChild(0).GetChild(2).gameObject.transform.position, Quaternion.identity);
+        animTextClone = Instantiate(transform.GetChild(0).GetChild(2).gameObject, transform.GetChild(0).GetChild(2).position, Quaternion.identity);
 
         animTextClone.transform.localScale = new Vector3(1f, 1f, 1f);
 

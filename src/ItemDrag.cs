@@ -64,7 +64,7 @@ public class ItemDrag : MonoBehaviour, IPointerDownHandler, IEndDragHandler, IBe
                 cloneObject.transform.SetParent(parent.transform);
 
                 
-                cloneChild = Instantiate(dumyObjectForCloneChild.gameObject, cloneObject.transform.position, Quaternion.identity);
+                cloneChild = Instantiate(dumyObjectForCloneChild, cloneObject.transform.position, Quaternion.identity);
 
                 cloneChild.transform.SetParent(cloneObject.transform);
                 cloneChild.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);

@@ -18,7 +18,7 @@ public class JsonDataHandler : MonoBehaviour {
         // If the asset is missing the load returns null and the next line throws.
         textAssetData = (TextAsset)Resources.Load("AllData", typeof(TextAsset));
 
-        readerJsonData = textAssetData.text.ToString();
+        readerJsonData = textAssetData.text;
 
         orderData = JsonMapper.ToObject(readerJsonData);
 
@@ -26,7 +26,7 @@ public class JsonDataHandler : MonoBehaviour {
 
         textAssetDataFF = (TextAsset)Resources.Load("AllDataFF", typeof(TextAsset));
 
-        readerJsonDataFF = textAssetDataFF.text.ToString();
+        readerJsonDataFF = textAssetDataFF.text;
 
         orderDataFF = JsonMapper.ToObject(readerJsonDataFF);
     }

@@ -122,7 +122,6 @@ public class LevelManagerFF : MonoBehaviour
     public void onTargetScreen(int totalCutomers, int currentLevel, int miniEarning)
     {
         currentLevel = currentLevel + 1;
-        int totalCoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
         
         targetScreen.transform.GetChild(1).GetComponent<Text>().text = "LEVEL: " + currentLevel;
 

@@ -50,8 +50,7 @@ public class MainMenu : MonoBehaviour
             isMusicOn = false;
         }
 
-        Animation temp = play.GetComponent<Animation>();
-        temp.Play();
+        play.GetComponent<Animation>().Play();
 
         loadingScreen.SetActive(false);
     }

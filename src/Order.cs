@@ -465,7 +465,6 @@ public class Order : MonoBehaviour
       while(true)
         {
           
-            float timeForDivision = time;
             // Fraction of time left; for a 30 second order, 15 seconds left fills 0.5. A zero
             // timer divides by zero and gives an invalid fill.
             float timeForFillImage = time / timeForCalculation;

@@ -253,7 +253,6 @@ public class Plate : MonoBehaviour
         {
             // Espetada slots: 0 holds BBQ, 1 and 2 hold vegetables, 3 holds the rice bowl, 4 holds
             // a drink.
-            int totalEspetadaFilledPlaces = espetadaFilledPlaces.Length;
 
             for (int j = 0; j < orderLength; j++)
             {

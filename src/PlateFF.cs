@@ -160,7 +160,7 @@ public class PlateFF : MonoBehaviour
         this.transform.GetComponent<ItemDragFF>().cloneObject = this.transform.gameObject;                  //setting the clone object for dragging script
 
         this.transform.GetComponent<ItemDragFF>().parent = parentForDragItem;                               //setting the parent object for dragging script
-        this.transform.transform.SetParent(parentForDragItem.transform);                                    //setting parent object for hierachry to parent gameobject. so it changesit size as per the parent
+        this.transform.SetParent(parentForDragItem.transform);                                              //setting parent object for hierachry to parent gameobject. so it changesit size as per the parent
 
         this.transform.GetComponent<ItemDragFF>().positionObject = positionObject;                          //setting positionobject for putbackPosition
         this.transform.GetComponent<ItemDragFF>().camera = cameraForItemDrag;                               //setting camera for dragging script
@@ -302,7 +302,7 @@ public class PlateFF : MonoBehaviour
 
         // The clone is used as the top bun. It is not parented yet, and setParentOfPlate attaches
         // both buns 0.2 s later.
-        bunCloseClone = Instantiate(bunForPlaceOnPlate.gameObject, bunForPlaceOnPlate.transform.position, Quaternion.identity);                        //instaniating the clone of bun
+        bunCloseClone = Instantiate(bunForPlaceOnPlate, bunForPlaceOnPlate.transform.position, Quaternion.identity);                                   //instaniating the clone of bun
         bunCloseClone.GetComponent<Image>().sprite = bunForPlaceOnPlate.GetComponent<ItemSpecificationsFF>().cookImage;                               //setting the cooked image for the bun clone.
         // Only the array for the matching kind is written. The caller must already have allocated
         // that array.

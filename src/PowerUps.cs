@@ -42,8 +42,7 @@ public class PowerUps : MonoBehaviour
                 powerUpSource.PlayOneShot(powerUpSound, 1f);
             }
 
-            Animation trashAutoAnim = GetComponent<Animation>();
-            trashAutoAnim.Play();
+            GetComponent<Animation>().Play();
             transform.GetComponent<UnityEngine.UI.Button>().enabled = false;
             
             powerUpManager.doAutoTrashOnPuM();
@@ -73,8 +72,7 @@ public class PowerUps : MonoBehaviour
                 powerUpSource.PlayOneShot(powerUpSound, 1f);
             }
 
-            Animation trashAutoAnim = GetComponent<Animation>();
-            trashAutoAnim.Play();
+            GetComponent<Animation>().Play();
             transform.GetComponent<UnityEngine.UI.Button>().enabled = false;
 
             powerUpManager.doTimeStopPuM();
@@ -102,8 +100,7 @@ public class PowerUps : MonoBehaviour
                 powerUpSource.PlayOneShot(powerUpSound, 1f);
             }
 
-            Animation trashAutoAnim = GetComponent<Animation>();
-            trashAutoAnim.Play();
+            GetComponent<Animation>().Play();
             transform.GetComponent<UnityEngine.UI.Button>().enabled = false;
 
             powerUpManager.doTimeIncreasePuM();

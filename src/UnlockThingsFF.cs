@@ -210,7 +210,7 @@ public class UnlockThingsFF : MonoBehaviour,IPointerClickHandler {
 		{
 			transform.GetChild (0).GetComponent<Image> ().color = new Color (255, 255, 255, 255);
 
-			transform.GetChild (0).GetComponent<ItemDragFF>().enabled = true; ;
+			transform.GetChild (0).GetComponent<ItemDragFF>().enabled = true;
 
 			if (transform.GetChild (0).GetComponent<ItemSpecificationsFF> ().isColdDrink == true) {
 
