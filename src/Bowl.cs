@@ -54,10 +54,8 @@ public class Bowl :MonoBehaviour,IPointerDownHandler
     /// </summary>
     public void removeRiceCover()
     {
-        {
-            RiceCooker.transform.GetChild(0).GetComponent<Image>().sprite = openLidRiceCooker;
-            StartCoroutine(fillRiceDuration(1));
-        }
+        RiceCooker.transform.GetChild(0).GetComponent<Image>().sprite = openLidRiceCooker;
+        StartCoroutine(fillRiceDuration(1));
     }
     public void fillRice()
     {

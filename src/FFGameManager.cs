@@ -48,9 +48,9 @@ public class FFGameManager : MonoBehaviour {
 	/// selection screen and unlocks reflect saved settings.
 	/// </summary>
 	void Start(){
-		int settingEnabled=PlayerPrefs.GetInt (Constants.musicSource, 1);
+		int musicSource=PlayerPrefs.GetInt (Constants.musicSource, 1);
 		int everyThingPurChased=PlayerPrefs.GetInt(Constants.purchaseEverything,0);
-		if(settingEnabled==1){
+		if(musicSource==1){
 			isMusicOn=true;
 		}else{
 			isMusicOn=false;

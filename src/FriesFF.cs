@@ -18,8 +18,8 @@ public class FriesFF : MonoBehaviour,IPointerClickHandler {
 
 	void Start(){
 		transform.GetChild (1).GetComponent<Image> ().enabled = true;
-		int settingEnabled=PlayerPrefs.GetInt (Constants.soundSource, 1);
-		if(settingEnabled==1){
+		int soundSource=PlayerPrefs.GetInt (Constants.soundSource, 1);
+		if(soundSource==1){
 			isSoundOn=true;
 		}else{
 			isSoundOn=false;

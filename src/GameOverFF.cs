@@ -20,7 +20,7 @@ public class GameOverFF : MonoBehaviour {
     public string animText;
     public Text tip, totalEarning;
     public GameObject rateUsDialogue;
-    private int totalScoreInLevel;
+    private int totalCoinsWithTip;
     public GameObject rateUsPopUp;
 
     //for sound bool
@@ -238,11 +238,11 @@ public class GameOverFF : MonoBehaviour {
         int tipNo = Random.Range(2, 5);
         tip.text = tipNo.ToString();
 
-        totalScoreInLevel = totalCoins + tipNo;
+        totalCoinsWithTip = totalCoins + tipNo;
 
         //showing total coins
         totalEarning.text = PlayerPrefs.GetInt("LevelCoins").ToString();
-        PlayerPrefs.SetInt(Constants.totalCoinsFF, totalScoreInLevel);
+        PlayerPrefs.SetInt(Constants.totalCoinsFF, totalCoinsWithTip);
         CoinsFF.Instance.transform.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text = PlayerPrefs.GetInt(Constants.totalCoinsFF).ToString();
     }
 
